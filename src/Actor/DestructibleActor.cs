@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Zenmetor.Actor
+{
+	public class DestructibleActor : MonoBehaviour
+	{
+	}
+}

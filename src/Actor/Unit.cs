@@ -1,0 +1,7 @@
+namespace Zenmetor.Actor
+{
+	public class Unit : DestructibleActor
+	{
+		public DistanceToPlayerBehaviour distanceToPlayerBehaviour;
+	}
+}

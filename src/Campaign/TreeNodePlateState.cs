@@ -1,0 +1,8 @@
+namespace Zenmetor.ContractKiller3
+{
+	public enum TreeNodePlateState
+	{
+		LOCKED,
+		AVAILABLE
+	}
+}

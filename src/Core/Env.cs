@@ -1,0 +1,45 @@
+using System;
+using Analytics;
+using UnityEngine;
+using Zenmetor.Api.Iap;
+using Zenmetor.Plugins.AStoreReview;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class Env
+	{
+		public static Kontagent kontagent;
+		public static PlayHavenManager playhaven;
+		public static VideoAdsManager videoAds;
+		public static GamePlay play;
+		public static IapManager iaps;
+		public static ServerTime serverTime;
+		public static StaticData staticData;
+		public static RateMe rateMe;
+		public static OffersManager offers;
+		public static NotificationsManager notifications;
+		public static EventsManager events;
+		public static PlayerProfile player;
+		public static EnvFlagSet flags;
+		public static bool isOfferWallClosed;
+		public static bool isBankOpen;
+		public static bool isSidePanel;
+
+		public static bool Online => Application.internetReachability != NetworkReachability.NotReachable;
+	}
+
+	[Flags]
+	public enum EnvFlags
+	{
+		None = 0,
+		GameServicesStarted = 1
+	}
+
+	public class EnvFlagSet
+	{
+		private EnvFlags _flags;
+
+		public bool Has(EnvFlags flag) => (_flags & flag) == flag;
+		public void Set(EnvFlags flag) => _flags |= flag;
+	}
+}

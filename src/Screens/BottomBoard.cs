@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace Zenmetor.ContractKiller3
+{
+	public class BottomBoard : MonoBehaviour
+	{
+		public enum Category
+		{
+			None,
+			Campaign,
+			Store,
+			PVP
+		}
+
+		public BoxCollider PlayButton;
+		public UILabel CategoryLabel;
+
+		public void Init(BaseScreen screen)
+		{
+			CategoryLabel.text = screen.BottomBoardCategory.ToString();
+			PlayButton.gameObject.SetActive(screen.Play != null);
+		}
+
+		public void SetPlayButtonLock(bool locked) => PlayButton.enabled = !locked;
+
+		public void OnPlay()
+		{
+			if (PlayButton.enabled)
+			{
+				ScreensManager.Instance.Current.Play?.Invoke();
+			}
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using Zenmetor.ContractKiller3.Model;
+
+namespace Zenmetor.ContractKiller3
+{
+	public class StoreScreen : BaseScreen
+	{
+		public List<StoreScreenContent> Contents;
+
+		private string _categoryId;
+
+		public void Init(string categoryId, bool flag)
+		{
+			_categoryId = categoryId;
+		}
+
+		public void Select(string itemId)
+		{
+			Reference reference = Env.play.reference;
+			StoreItemRef item = reference.Get<StoreItemRef>(itemId)
+				?? reference.GetAll<StoreItemRef>().Find(s => s.Get_item_id() == itemId && s.Get_category_id() == _categoryId);
+			ScreensManager.Instance.TopBoard.SetTitle(item?.lid);
+			Contents.ForEach(c => c.Deactivate());
+			Contents.Find(c => item != null && c.IsForStoreItem(item))?.Activate(item);
+		}
+
+		protected override void OnDeactivate()
+		{
+			base.OnDeactivate();
+			Contents.ForEach(c => c.Deactivate());
+		}
+	}
+}

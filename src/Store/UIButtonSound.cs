@@ -1,0 +1,18 @@
+using UnityEngine;
+using Zenmetor.SoundManager;
+
+public class UIButtonSound : MonoBehaviour
+{
+	public enum ButtonSound
+	{
+		Buy
+	}
+
+	public static void PlaySound(ButtonSound sound)
+	{
+		using (ISoundEffect effect = Zenmetor.SoundManager.SoundManager.Instance.GetEffect("button_" + sound.ToString().ToLower()))
+		{
+			effect.Play();
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using Zenmetor.ContractKiller3;
+using UnityEngine;
+
+namespace Zenmetor.UIAnimation
+{
+	public class UICountAnimation : MonoBehaviour
+	{
+		private const float Duration = 0.5f;
+
+		private Func<int, string> _format;
+		private int _from;
+		private int _current;
+		private int _to;
+		private float _time;
+
+		public void Play(int count, Func<int, string> format)
+		{
+			_format = format;
+			_from = _current;
+			_to = count;
+			_time = 0;
+			enabled = true;
+		}
+
+		private void Update()
+		{
+			_time += Time.deltaTime;
+			_current = _time >= Duration ? _to : (int)Mathf.Lerp(_from, _to, _time / Duration);
+			GetComponent<LabelLocalization>().nonLocalizedText = _format(_current);
+			enabled = _time < Duration;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace Zenmetor.ContractKiller3
+{
+	public static class CustomAndroidUtils
+	{
+		public static bool isMysteryBoxActive;
+	}
+}

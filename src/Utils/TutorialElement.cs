@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Zenmetor.ContractKiller3
+{
+	public class TutorialElement : MonoBehaviour
+	{
+		public bool Visible;
+	}
+}

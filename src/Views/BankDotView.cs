@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class BankDotView
+	{
+		public const string Path = "GUI/Common/Prefabs/BankDot";
+
+		public static GameObject Build()
+		{
+			GameObject root = new GameObject("BankDot");
+			BankDot dot = root.AddComponent<BankDot>();
+			dot.Marked = ScreensManagerView.Child(root.transform, "Marked").AddComponent<UISprite>().transform;
+			dot.Unmarked = ScreensManagerView.Child(root.transform, "Unmarked").AddComponent<UISprite>().transform;
+			return root;
+		}
+	}
+}

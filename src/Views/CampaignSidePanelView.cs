@@ -1,0 +1,21 @@
+using UnityEngine;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class CampaignSidePanelView
+	{
+		public const string Path = "GUI/Campaign/Prefabs/";
+
+		public static GameObject Build<T>() where T : CampaignScreenSidePanel
+		{
+			GameObject root = new GameObject(typeof(T).Name);
+			T panel = root.AddComponent<T>();
+			panel.Background = root.AddComponent<UISprite>();
+			panel.Background.width = 400;
+			panel.Background.height = 640;
+			panel.Title = ScreensManagerView.Label(root.transform, "Title");
+			panel.Info = ScreensManagerView.Label(root.transform, "Info");
+			return root;
+		}
+	}
+}

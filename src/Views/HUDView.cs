@@ -1,0 +1,37 @@
+using NGUIControlsLibrary;
+using UnityEngine;
+using Zenmetor.ContractKiller3.HUD;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class HUDView
+	{
+		public const string Path = "GUI/HUD/Prefabs/HUD";
+
+		/// <summary>
+		/// Built inactive, to be placed under the UI root (which the plates look for on Awake) first.
+		/// </summary>
+		public static GameObject Build()
+		{
+			GameObject hud = new GameObject("HUD");
+			hud.SetActive(false);
+			Transform t = hud.transform;
+			ScreensManagerView.Child(t, "UnitPlates").AddComponent<UnitPlatesController>();
+			GameObject bar = ScreensManagerView.Child(t, "ChargeIndicator", 0f, -250f);
+			WeaponChargeIndicator indicator = bar.AddComponent<WeaponChargeIndicator>();
+			indicator.BarWidth = 200;
+			indicator.Spacing = 4;
+			indicator.ProgressControl = ScreensManagerView.Child(bar.transform, "Charges").AddComponent<ProgressDotsControl>();
+			indicator.ProgressControl.DotPath = WeaponChargePieceView.Path;
+			indicator.Label = ScreensManagerView.Label(bar.transform, "ChargeCount", 130f).gameObject.AddComponent<LabelLocalization>();
+			GameObject zoom = ScreensManagerView.Child(t, "ZoomButton", 400f, -100f);
+			zoom.AddComponent<UISprite>();
+			zoom.AddComponent<ZoomButtonController>();
+			zoom.AddComponent<TutorialElement>();
+			GameObject weaponSwitch = ScreensManagerView.Child(t, "WeaponSwitchButton", 400f, -250f);
+			weaponSwitch.AddComponent<UISprite>();
+			weaponSwitch.AddComponent<WeaponSwitchButtonVisibility>();
+			return hud;
+		}
+	}
+}

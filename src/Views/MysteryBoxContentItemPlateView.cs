@@ -1,0 +1,22 @@
+using UnityEngine;
+using static Zenmetor.ContractKiller3.ScreensManagerView;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class MysteryBoxContentItemPlateView
+	{
+		public const string Path = "GUI/Store/Prefabs/MysteryBoxContentItemPlate";
+
+		public static GameObject Build()
+		{
+			GameObject root = new GameObject("MysteryBoxContentItemPlate");
+			MysteryBoxContentItemPlate plate = root.AddComponent<MysteryBoxContentItemPlate>();
+			plate.Widget = root.AddComponent<UISprite>();
+			plate.Widget.width = 180;
+			plate.Icon = Child(root.transform, "Icon").AddComponent<UISprite>();
+			plate.Label = Label(root.transform, "Label");
+			plate.Label.width = 180;
+			return root;
+		}
+	}
+}

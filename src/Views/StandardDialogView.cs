@@ -1,0 +1,24 @@
+using Zenmetor.ContractKiller3.Modal;
+using UnityEngine;
+
+namespace Zenmetor.ContractKiller3
+{
+	public static class StandardDialogView
+	{
+		public const string Path = StandardDialog.RESOURCE_PATH;
+
+		public static GameObject Build()
+		{
+			GameObject root = new GameObject("StandardDialog");
+			StandardDialog dialog = root.AddComponent<StandardDialog>();
+			root.AddComponent<UISprite>();
+			dialog.Title = ScreensManagerView.Label(root.transform, "Title", 0f, 100f);
+			dialog.Text = ScreensManagerView.Label(root.transform, "Text");
+			GameObject ok = ScreensManagerView.Child(root.transform, "OKButton", 0f, -100f);
+			ok.AddComponent<BoxCollider>();
+			ok.AddComponent<UILabel>();
+			ok.AddComponent<LabelLocalization>().Key = "LID_OK";
+			return root;
+		}
+	}
+}

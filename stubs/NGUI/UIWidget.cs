@@ -1,0 +1,16 @@
+// Stands in for NGUI's UIWidget.
+using UnityEngine;
+
+public class UIWidget : UIRect
+{
+	public int width = 100;
+	public int height = 100;
+	public int depth;
+	public Color color = Color.white;
+
+	public float alpha
+	{
+		get { return color.a; }
+		set { color.a = value; }
+	}
+}

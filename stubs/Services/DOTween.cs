@@ -1,0 +1,7 @@
+// Stands in for DOTween (DG.Tweening), imported but unused.
+namespace DG.Tweening
+{
+	public static class DOTween
+	{
+	}
+}

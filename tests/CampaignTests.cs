@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using Zenmetor.ContractKiller3;
+using Zenmetor.ContractKiller3.Modal;
+using static Example.Host;
+
+public class CampaignTests
+{
+	static PVECampaignScreen OpenCampaign(string completed, bool justCompleted)
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, "{\"PlayerData\": {\"CompletedMissions_02\": [" + completed + "]}, \"Inventory\": {\"Currencies\": {\"sc\": 1000}, \"Weapons\": [\"assault_1\"]}, \"StaticData\": {\"LastMissionCompleted\": " + (justCompleted ? "true" : "false") + "}, \"Now\": \"2024-01-01T01:00:00Z\"}");
+		Start(file);
+		PVECampaignScreen.LastTimeSidePanelWasShown = false;
+		Execute("campaign");
+		PVECampaignScreen screen = UnityEngine.Object.FindObjectOfType<PVECampaignScreen>();
+		for (int i = 0; i < 600 && screen.IsReorganizing; i++)
+		{
+			Execute("frames 1");
+		}
+		Assert.False(screen.IsReorganizing);
+		return screen;
+	}
+
+	static string Done(string id, string time) => "{\"Id\": \"" + id + "\", \"Time\": \"2024-01-01T" + time + ":00Z\"}";
+
+	[Fact]
+	public void CompletionRevealsAndHidesMissionsThenSelectsRecommended()
+	{
+		PVECampaignScreen screen = OpenCampaign(Done("m1", "00:00"), true);
+		MissionNodePlate[] shown = UnityEngine.Object.FindObjectsOfType<MissionNodePlate>();
+		Assert.Equal(new[] { null, "m2", "m4", "m5" }, shown.Select(p => p.CurrentMission?.id).OrderBy(id => id));
+		MissionNodePlate selected = (MissionNodePlate)screen.Selection;
+		Assert.Equal("m2", selected.CurrentMission.id);
+		Assert.True(selected.RecommendedMark.activeSelf);
+		Assert.Equal("Story 1/3", GameObject.Find("IntelPlate").GetComponent<UILabel>().text);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<StandardDialog>());
+	}
+
+	[Fact]
+	public void PlateOpensPanelByRules()
+	{
+		PVECampaignScreen screen = OpenCampaign(Done("m1", "00:00") + "," + Done("m4", "00:50"), false);
+		Execute("tap MissionNodePlate#1 OnClick");
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelWeaponLock>());
+		Execute("tap MissionNodePlate#2 OnClick");
+		Execute("frames 20");
+		Assert.Null(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelWeaponLock>());
+		Assert.Equal("Available again in 00:50:00", GameObject.Find("Info").GetComponent<UILabel>().text);
+		Env.serverTime.Fixed = Env.serverTime.UtcNow.AddHours(1);
+		Execute("tap CampaignMap OnMapPress false");
+		Execute("tap MissionNodePlate#2 OnClick");
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelBriefing>());
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Execute("tap PlayButton OnPlay");
+		Console.SetOut(console);
+		Assert.Contains("Loading mission m4", log.ToString());
+		Execute("tap MissionNodePlate#3 OnClick");
+		Assert.IsType<PVPLandingScreen>(ScreensManager.Instance.Current);
+	}
+}
