@@ -9,15 +9,9 @@ namespace UnityEngine
 		internal GameObject _gameObject;
 		internal bool _awoken;
 
-		public GameObject gameObject
-		{
-			get { return _gameObject; }
-		}
-
-		public Transform transform
-		{
-			get { return _gameObject.transform; }
-		}
+		public GameObject gameObject => _gameObject;
+		public Transform transform => _gameObject.transform;
+		internal override bool IsDead => _destroyed || _gameObject._destroyed;
 
 		public override string name
 		{
@@ -25,30 +19,10 @@ namespace UnityEngine
 			set { _gameObject.name = value; }
 		}
 
-		internal override bool IsDead
-		{
-			get { return _destroyed || _gameObject._destroyed; }
-		}
-
-		public T GetComponent<T>()
-		{
-			return _gameObject.GetComponent<T>();
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive = false)
-		{
-			return _gameObject.GetComponentInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			return _gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public T[] GetComponents<T>()
-		{
-			return _gameObject.GetComponents<T>();
-		}
+		public T GetComponent<T>() => _gameObject.GetComponent<T>();
+		public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
+		public T GetComponentInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentInChildren<T>(includeInactive);
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
 
 		public T GetComponentInParent<T>()
 		{
@@ -78,10 +52,7 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled
-		{
-			get { return _enabled && gameObject.activeInHierarchy; }
-		}
+		public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -95,15 +66,6 @@ namespace UnityEngine
 			_coroutines.Add(coroutine);
 			coroutine.Step(this);
 			return coroutine;
-		}
-
-		public void StopCoroutine(Coroutine coroutine)
-		{
-			if (coroutine != null)
-			{
-				coroutine._done = true;
-				_coroutines.Remove(coroutine);
-			}
 		}
 
 		public void StopAllCoroutines()
@@ -180,6 +142,5 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size;
-		public Vector3 center;
 	}
 }

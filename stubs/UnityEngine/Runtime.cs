@@ -8,25 +8,13 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
+		internal static int frameCount { get; set; }
 	}
 
 	public static class Debug
 	{
-		public static void Log(object message)
-		{
-			Console.WriteLine(message);
-		}
-
-		public static void LogWarning(object message)
-		{
-			Console.WriteLine("Warning: " + message);
-		}
-
-		public static void LogError(object message)
-		{
-			Console.WriteLine("Error: " + message);
-		}
+		public static void Log(object message) => Console.WriteLine(message);
+		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 	}
 
 	public enum NetworkReachability
@@ -45,10 +33,7 @@ namespace UnityEngine
 	{
 		private static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "HUD" };
 
-		public static int NameToLayer(string layerName)
-		{
-			return Array.IndexOf(Names, layerName);
-		}
+		public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
 	}
 
 	public static class Resources
@@ -67,9 +52,6 @@ namespace UnityEngine
 			return _views.TryGetValue(path, out view) ? view : null;
 		}
 
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path) as T;
-		}
+		public static T Load<T>(string path) where T : Object => Load(path) as T;
 	}
 }

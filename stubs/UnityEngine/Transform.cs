@@ -52,34 +52,11 @@ namespace UnityEngine
 			set { localPosition = _parent == null ? value : Vector3.Divide(value - _parent.position, _parent.lossyScale); }
 		}
 
-		public Vector3 lossyScale
-		{
-			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
-		}
+		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 
-		public Transform root
-		{
-			get { return _parent == null ? this : _parent.root; }
-		}
-
-		public int childCount
-		{
-			get { return _children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return _children[index];
-		}
-
-		public Transform Find(string name)
-		{
-			return _children.Find(c => c.name == name);
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return _children.ToArray().GetEnumerator();
-		}
+		public int childCount => _children.Count;
+		public Transform GetChild(int index) => _children[index];
+		public Transform Find(string name) => _children.Find(c => c.name == name);
+		public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 	}
 }
