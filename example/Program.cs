@@ -158,7 +158,9 @@ namespace Example
 		private static string Describe(Transform t)
 		{
 			UILabel label = t.GetComponent<UILabel>();
-			return label != null && !string.IsNullOrEmpty(label.text) ? t.name + ": " + label.text : t.name;
+			Camera camera = t.GetComponent<Camera>();
+			string name = camera == null ? t.name : t.name + (camera.orthographic ? " [UI camera]" : " [camera, field of view " + camera.fieldOfView + "]");
+			return label != null && !string.IsNullOrEmpty(label.text) ? name + ": " + label.text : name;
 		}
 
 		private static void Show(Transform t, string indent)

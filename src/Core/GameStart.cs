@@ -39,6 +39,7 @@ namespace Zenmetor.ContractKiller3
 			Env.flags = new EnvFlagSet();
 			Env.isOfferWallClosed = Env.isBankOpen = Env.isSidePanel = false;
 			PVECampaignScreen.LastTimeSidePanelWasShown = false;
+			TutorialProps.InProgress = TutorialProps.HideWeaponUpgrade = false;
 			IAP.PaysPurchases = false;
 			IAP.RequestProductData(reference.GetAll<IAPRef>().Select(i => i.product_id).ToArray());
 			Views.RegisterAll();
