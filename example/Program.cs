@@ -51,7 +51,7 @@ namespace Example
 			Commands.Clear();
 			Commands["frames"] = a => RunFrames(int.Parse(a[1]));
 			Commands["tap"] = a => Tap(a[1], a[2], a.Length > 3 ? a[3] : null);
-			Commands["drag"] = a => Find(a[1]).transform.GetComponentInParent<UIScrollView>().Drag(new Vector3(ParseFloat(a[2]), 0, 0));
+			Commands["drag"] = a => Drag(Find(a[1]), ParseFloat(a[2]));
 			Commands["show"] = a => Array.ForEach(Roots(), t => Show(t, ""));
 			Commands["online"] = a => Networking.SetOnline(true);
 			Commands["offline"] = a => Networking.SetOnline(false);
@@ -129,6 +129,13 @@ namespace Example
 				}
 			}
 			throw new InvalidOperationException("No handler " + method + " on " + objectName);
+		}
+
+		private static void Drag(GameObject target, float dx)
+		{
+			UIDragScrollView dragged = target.GetComponent<UIDragScrollView>();
+			UIScrollView scrollView = dragged != null ? dragged.scrollView : target.transform.GetComponentInParent<UIScrollView>();
+			scrollView.Drag(new Vector3(dx, 0, 0));
 		}
 
 		private static void OpenStore(string storeItemId)

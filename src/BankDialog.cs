@@ -2,7 +2,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Analytics;
-using DG.Tweening;
 using Zenmetor.Api.Iap;
 using Zenmetor.ContractKiller3.Modal;
 using Zenmetor.ContractKiller3.Model;

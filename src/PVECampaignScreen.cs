@@ -5,7 +5,6 @@ using System.Linq;
 using Zenmetor.Plugins.AStoreReview;
 using Zenmetor.ContractKiller3.Game.Server;
 using Zenmetor.ContractKiller3.Model;
-using Zenmetor.SocialNetworking;
 using UnityEngine;
 
 namespace Zenmetor.ContractKiller3

@@ -62,5 +62,8 @@ public class CampaignTests
 		Assert.Contains("Loading mission m4", log.ToString());
 		Execute("tap MissionNodePlate#3 OnClick");
 		Assert.IsType<PVPLandingScreen>(ScreensManager.Instance.Current);
+		Execute("campaign");
+		Execute("frames 100");
+		Assert.NotNull(GameObject.Find("ChapterButton"));
 	}
 }

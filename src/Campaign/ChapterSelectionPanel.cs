@@ -16,6 +16,7 @@ namespace Zenmetor.ContractKiller3
 		{
 			_onChapterSelected = onChapterSelected;
 			_selected = null;
+			Show();
 			if (_buttons.Count == 0)
 			{
 				foreach (ChapterRef chapter in Env.play.reference.GetAll<ChapterRef>().OrderBy(c => c.order))

@@ -31,7 +31,7 @@ namespace Zenmetor.ContractKiller3
 
 		public bool CanBeSelected => IsShown && CurrentMission != null;
 
-		public bool IsKeyMission => CurrentMission != null && CurrentMission.key;
+		public bool IsKeyMission => CurrentMission.key;
 
 		public void SetMarkerRestrictionWidget(UIWidget widget) => _markerZone = widget;
 

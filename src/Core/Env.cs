@@ -31,7 +31,6 @@ namespace Zenmetor.ContractKiller3
 	[Flags]
 	public enum EnvFlags
 	{
-		None = 0,
 		GameServicesStarted = 1
 	}
 

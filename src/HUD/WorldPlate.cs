@@ -1,6 +1,5 @@
   using Zenmetor.ContractKiller3.Host;
 using Zenmetor.ContractKiller3.Model;
-using Zenmetor.EffectsLibrary;
 using UnityEngine;
 
 namespace Zenmetor.ContractKiller3.HUD

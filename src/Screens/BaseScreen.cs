@@ -5,8 +5,6 @@ namespace Zenmetor.ContractKiller3
 {
 	public abstract class BaseScreen : MonoBehaviour
 	{
-		public static string PathOf(Type screenType) => "GUI/Screens/" + screenType.Name;
-
 		public virtual string TopPanelTitle => null;
 
 		public virtual BottomBoard.Category BottomBoardCategory => BottomBoard.Category.None;

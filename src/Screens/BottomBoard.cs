@@ -8,7 +8,6 @@ namespace Zenmetor.ContractKiller3
 		{
 			None,
 			Campaign,
-			Store,
 			PVP
 		}
 
@@ -23,12 +22,6 @@ namespace Zenmetor.ContractKiller3
 
 		public void SetPlayButtonLock(bool locked) => PlayButton.enabled = !locked;
 
-		public void OnPlay()
-		{
-			if (PlayButton.enabled)
-			{
-				ScreensManager.Instance.Current.Play?.Invoke();
-			}
-		}
+		public void OnPlay() => ScreensManager.Instance.Current.Play?.Invoke();
 	}
 }

@@ -29,9 +29,9 @@ namespace Zenmetor.ContractKiller3
 				}
 			}
 			BaseScreen screen;
-			if (!_screens.TryGetValue(typeof(T), out screen) || screen == null)
+			if (!_screens.TryGetValue(typeof(T), out screen))
 			{
-				GameObject view = Utils.LoadAndInstantiate(BaseScreen.PathOf(typeof(T)));
+				GameObject view = Utils.LoadAndInstantiate("GUI/Screens/" + typeof(T).Name);
 				Utils.PlaceUnderAndApplyLayer(view, transform.parent);
 				screen = _screens[typeof(T)] = view.GetComponent<T>();
 			}

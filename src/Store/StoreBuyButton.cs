@@ -39,12 +39,6 @@ namespace Zenmetor.ContractKiller3
 			Collider.enabled = enabled;
 		}
 
-		public void OnClick()
-		{
-			if (Collider.enabled)
-			{
-				_onBuy(_currency, _price);
-			}
-		}
+		public void OnClick() => _onBuy(_currency, _price);
 	}
 }

@@ -19,9 +19,9 @@ namespace Zenmetor.ContractKiller3
 			Reference reference = Env.play.reference;
 			StoreItemRef item = reference.Get<StoreItemRef>(itemId)
 				?? reference.GetAll<StoreItemRef>().Find(s => s.Get_item_id() == itemId && s.Get_category_id() == _categoryId);
-			ScreensManager.Instance.TopBoard.SetTitle(item?.lid);
+			ScreensManager.Instance.TopBoard.SetTitle(item.lid);
 			Contents.ForEach(c => c.Deactivate());
-			Contents.Find(c => item != null && c.IsForStoreItem(item))?.Activate(item);
+			Contents.Find(c => c.IsForStoreItem(item))?.Activate(item);
 		}
 
 		protected override void OnDeactivate()

@@ -9,8 +9,7 @@ namespace Zenmetor.UIAnimation
 		public enum EasingType
 		{
 			Linear,
-			BackIn,
-			CircOut
+			BackIn
 		}
 
 		public static Interpolator GetInterpolator(EasingType type)
@@ -19,8 +18,6 @@ namespace Zenmetor.UIAnimation
 			{
 				case EasingType.BackIn:
 					return backIn;
-				case EasingType.CircOut:
-					return circOut;
 				default:
 					return linear;
 			}

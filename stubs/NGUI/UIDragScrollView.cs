@@ -4,12 +4,4 @@ using UnityEngine;
 public class UIDragScrollView : MonoBehaviour
 {
 	public UIScrollView scrollView;
-
-	public void OnDrag(Vector2 delta)
-	{
-		if (scrollView != null)
-		{
-			scrollView.Drag(delta);
-		}
-	}
 }

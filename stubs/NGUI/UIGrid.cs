@@ -4,8 +4,6 @@ using UnityEngine;
 public class UIGrid : MonoBehaviour
 {
 	public float cellWidth = 200;
-	public float cellHeight = 200;
-	public int maxPerLine;
 
 	public void Reposition()
 	{
@@ -14,9 +12,7 @@ public class UIGrid : MonoBehaviour
 		{
 			if (!child.gameObject.activeSelf)
 				continue;
-			int line = maxPerLine > 0 ? i / maxPerLine : 0;
-			child.localPosition = new Vector3((i - line * maxPerLine) * cellWidth, -line * cellHeight, 0);
-			i++;
+			child.localPosition = new Vector3(i++ * cellWidth, 0, 0);
 		}
 	}
 }

@@ -5,7 +5,6 @@ public class UIWidget : UIRect
 {
 	public int width = 100;
 	public int height = 100;
-	public int depth;
 	public Color color = Color.white;
 
 	public float alpha

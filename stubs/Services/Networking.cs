@@ -9,8 +9,7 @@ namespace Zenmetor.Platform
 		public enum InternetConnectionStatus
 		{
 			NotReachable,
-			ReachableViaWiFi,
-			ReachableViaCarrier
+			ReachableViaWiFi
 		}
 
 		public static event Action<InternetConnectionStatus> onConnectionStatusChanged;

@@ -9,7 +9,6 @@ public class IAP
 	public class Product
 	{
 		public string productIdentifier;
-		public string price;
 	}
 
 	public static List<Product> validatedProducts = new List<Product>();
@@ -38,7 +37,6 @@ namespace Zenmetor.Api.Iap
 {
 	public class IapManager
 	{
-		public Dictionary<string, string> ItemsRecieved => IAP.validatedProducts.Where(p => p.price != null)
-			.ToDictionary(p => p.productIdentifier.ToLower(), p => p.price);
+		public Dictionary<string, string> ItemsRecieved = new Dictionary<string, string>();
 	}
 }
