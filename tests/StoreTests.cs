@@ -20,7 +20,7 @@ public class StoreTests
 
 	static string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
 
-	static int Drops(int sc, int hc) => (Inv.Amount("sc") - sc) / 500 + (Inv.Amount("hc") - hc) / 10 + (Inv.HasWeapon("heavy_1") ? 1 : 0);
+	static int Drops(int sc, int hc) => (Inv.Amount("sc") - sc) / 500 + (Inv.Amount("hc") - hc) / 10 + (Inv.HasWeapon("heavy_1") ? 1 : 0) + (Inv.HasWeapon("sniper_2") ? 1 : 0);
 
 	[Fact]
 	public void OwnedWeaponShowsEquippedAndUpgrade()
