@@ -54,7 +54,7 @@ namespace Zenmetor.ContractKiller3
 			transform.localPosition = new Vector3(from, 0f, 0f);
 		}
 
-		private void OnDisable() => Hide();
+		private void OnDisable() => Destroy(gameObject);
 
 		protected virtual void Update()
 		{
