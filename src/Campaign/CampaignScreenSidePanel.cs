@@ -22,7 +22,7 @@ namespace Zenmetor.ContractKiller3
 		protected static T Load<T>(PVECampaignScreen screen) where T : CampaignScreenSidePanel
 		{
 			GameObject view = Utils.LoadAndInstantiate(CampaignSidePanelView.Path + typeof(T).Name);
-			view.transform.SetParent(screen.transform, false);
+			Utils.PlaceUnderAndApplyLayer(view, screen.transform);
 			return view.GetComponent<T>();
 		}
 

@@ -21,7 +21,7 @@ namespace Zenmetor.ContractKiller3
 			{
 				foreach (ChapterRef chapter in Env.play.reference.GetAll<ChapterRef>().OrderBy(c => c.order))
 				{
-					ChapterButton button = ScreensManagerView.Label(transform, "ChapterButton").gameObject.AddComponent<ChapterButton>();
+					ChapterButton button = Views.Label(transform, "ChapterButton").gameObject.AddComponent<ChapterButton>();
 					button.Chapter = chapter;
 					button.Panel = this;
 					_buttons.Add(button);

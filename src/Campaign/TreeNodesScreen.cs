@@ -37,7 +37,7 @@ namespace Zenmetor.ContractKiller3
 		protected virtual TreeNodePlate CreatePlate(TreeNodeRef nodeRef)
 		{
 			GameObject view = Instantiate(PlatePrefab);
-			view.transform.SetParent(ScrollView.transform, false);
+			Utils.PlaceUnderAndApplyLayer(view, ScrollView.transform);
 			TreeNodePlate plate = view.GetComponent<TreeNodePlate>();
 			plate.Screen = this;
 			return plate;

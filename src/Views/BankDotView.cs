@@ -10,8 +10,8 @@ namespace Zenmetor.ContractKiller3
 		{
 			GameObject root = new GameObject("BankDot");
 			BankDot dot = root.AddComponent<BankDot>();
-			dot.Marked = ScreensManagerView.Child(root.transform, "Marked").AddComponent<UISprite>().transform;
-			dot.Unmarked = ScreensManagerView.Child(root.transform, "Unmarked").AddComponent<UISprite>().transform;
+			dot.Marked = Views.Child(root.transform, "Marked").AddComponent<UISprite>().transform;
+			dot.Unmarked = Views.Child(root.transform, "Unmarked").AddComponent<UISprite>().transform;
 			return root;
 		}
 	}

@@ -16,14 +16,14 @@ namespace Zenmetor.ContractKiller3
 			background.height = 260;
 			root.AddComponent<BoxCollider>();
 			root.AddComponent<UIDragScrollView>();
-			plate.Icon = ScreensManagerView.Child(t, "Icon").AddComponent<StoreItemIcon>();
+			plate.Icon = Views.Child(t, "Icon").AddComponent<StoreItemIcon>();
 			plate.Icon.gameObject.AddComponent<UISprite>();
 			plate.HardCurrencyLabel = BankDialogView.Label(t, "HardCurrencyLabel", 0f, -60f);
 			plate.PriceLabel = BankDialogView.Label(t, "PriceLabel", 0f, -100f);
 			plate.BonusLabel = BankDialogView.Label(t, "BonusLabel", 0f, 60f);
-			plate.MostPopular = ScreensManagerView.Child(t, "MostPopular", 0f, 110f);
+			plate.MostPopular = Views.Child(t, "MostPopular", 0f, 110f);
 			plate.MostPopularText = BankDialogView.Label(plate.MostPopular.transform, "MostPopularText");
-			plate.SaleBadge = ScreensManagerView.Child(t, "SaleBadge", 100f, 110f);
+			plate.SaleBadge = Views.Child(t, "SaleBadge", 100f, 110f);
 			plate.SaleText = BankDialogView.Label(plate.SaleBadge.transform, "SaleText");
 			return root;
 		}

@@ -13,8 +13,8 @@ namespace Zenmetor.ContractKiller3
 			panel.Background = root.AddComponent<UISprite>();
 			panel.Background.width = 400;
 			panel.Background.height = 640;
-			panel.Title = ScreensManagerView.Label(root.transform, "Title");
-			panel.Info = ScreensManagerView.Label(root.transform, "Info");
+			panel.Title = Views.Label(root.transform, "Title");
+			panel.Info = Views.Label(root.transform, "Info");
 			return root;
 		}
 	}

@@ -11,11 +11,11 @@ namespace Zenmetor.ContractKiller3
 			GameObject root = new GameObject("MissionNodePlate");
 			root.AddComponent<UISprite>();
 			MissionNodePlate plate = root.AddComponent<MissionNodePlate>();
-			plate.Marker = ScreensManagerView.Label(root.transform, "Marker");
+			plate.Marker = Views.Label(root.transform, "Marker");
 			plate.Marker.gameObject.SetActive(false);
-			plate.RecommendedMark = ScreensManagerView.Child(root.transform, "RecommendedMark");
+			plate.RecommendedMark = Views.Child(root.transform, "RecommendedMark");
 			plate.RecommendedMark.SetActive(false);
-			plate.PvPMark = ScreensManagerView.Child(root.transform, "PvPMark");
+			plate.PvPMark = Views.Child(root.transform, "PvPMark");
 			plate.PvPMark.SetActive(false);
 			return root;
 		}

@@ -11,25 +11,25 @@ namespace Zenmetor.ContractKiller3
 			GameObject root = new GameObject("PVECampaignScreen");
 			Transform t = root.transform;
 			PVECampaignScreen screen = root.AddComponent<PVECampaignScreen>();
-			GameObject scroll = ScreensManagerView.Child(t, "ScrollView");
+			GameObject scroll = Views.Child(t, "ScrollView");
 			scroll.AddComponent<UIPanel>().baseClipRegion = new Vector4(0f, 0f, 960f, 640f);
 			screen.ScrollView = scroll.AddComponent<UIScrollView>();
-			screen.CampaignMap = ScreensManagerView.Child(scroll.transform, "CampaignMap").AddComponent<CampaignMap>();
+			screen.CampaignMap = Views.Child(scroll.transform, "CampaignMap").AddComponent<CampaignMap>();
 			screen.CampaignMap.Collider = screen.CampaignMap.gameObject.AddComponent<BoxCollider>();
 			screen.CampaignMap.Collider.size = new Vector3(1400f, 900f, 0f);
-			screen.CampaignSelection = ScreensManagerView.Child(scroll.transform, "CampaignSelection").AddComponent<CampaignSelection>();
+			screen.CampaignSelection = Views.Child(scroll.transform, "CampaignSelection").AddComponent<CampaignSelection>();
 			screen.PlatePrefab = Resources.Load<GameObject>(MissionNodePlateView.Path);
-			screen.ChapterSelectionPanel = ScreensManagerView.Child(t, "ChapterSelectionPanel").AddComponent<ChapterSelectionPanel>();
-			screen.ChapterInfoOverlayPlate = ScreensManagerView.Child(t, "ChapterInfoOverlayPlate").AddComponent<ChapterInfoOverlayPlate>();
+			screen.ChapterSelectionPanel = Views.Child(t, "ChapterSelectionPanel").AddComponent<ChapterSelectionPanel>();
+			screen.ChapterInfoOverlayPlate = Views.Child(t, "ChapterInfoOverlayPlate").AddComponent<ChapterInfoOverlayPlate>();
 			screen.ChapterInfoOverlayPlate.Label = screen.ChapterInfoOverlayPlate.gameObject.AddComponent<UILabel>();
 			screen.ChapterInfoOverlayPlate.gameObject.SetActive(false);
-			screen.IntelPlate = ScreensManagerView.Child(t, "IntelPlate").AddComponent<IntelPlate>();
+			screen.IntelPlate = Views.Child(t, "IntelPlate").AddComponent<IntelPlate>();
 			screen.IntelPlate.Progress = screen.IntelPlate.gameObject.AddComponent<UILabel>();
-			screen.ArrowRestrictionZone = ScreensManagerView.Child(t, "ArrowRestrictionZone").AddComponent<UIWidget>();
+			screen.ArrowRestrictionZone = Views.Child(t, "ArrowRestrictionZone").AddComponent<UIWidget>();
 			screen.ArrowRestrictionZone.width = 900;
 			screen.ArrowRestrictionZone.height = 520;
-			screen.Highlighter = ScreensManagerView.Child(t, "Highlighter");
-			screen.Blocker = ScreensManagerView.Child(t, "Blocker");
+			screen.Highlighter = Views.Child(t, "Highlighter");
+			screen.Blocker = Views.Child(t, "Blocker");
 			return root;
 		}
 	}

@@ -10,7 +10,7 @@ namespace Zenmetor.ContractKiller3
 		{
 			GameObject root = new GameObject("PVPLandingScreen");
 			root.AddComponent<PVPLandingScreen>();
-			ScreensManagerView.Label(root.transform, "Title").gameObject.AddComponent<LabelLocalization>().Key = "LID_PVP_LANDING";
+			Views.Label(root.transform, "Title").gameObject.AddComponent<LabelLocalization>().Key = "LID_PVP_LANDING";
 			return root;
 		}
 	}

@@ -12,9 +12,9 @@ namespace Zenmetor.ContractKiller3
 			GameObject root = new GameObject("StandardDialog");
 			StandardDialog dialog = root.AddComponent<StandardDialog>();
 			root.AddComponent<UISprite>();
-			dialog.Title = ScreensManagerView.Label(root.transform, "Title", 0f, 100f);
-			dialog.Text = ScreensManagerView.Label(root.transform, "Text");
-			GameObject ok = ScreensManagerView.Child(root.transform, "OKButton", 0f, -100f);
+			dialog.Title = Views.Label(root.transform, "Title", 0f, 100f);
+			dialog.Text = Views.Label(root.transform, "Text");
+			GameObject ok = Views.Child(root.transform, "OKButton", 0f, -100f);
 			ok.AddComponent<BoxCollider>();
 			ok.AddComponent<UILabel>();
 			ok.AddComponent<LabelLocalization>().Key = "LID_OK";

@@ -1,5 +1,5 @@
 using UnityEngine;
-using static Zenmetor.ContractKiller3.ScreensManagerView;
+using static Zenmetor.ContractKiller3.Views;
 
 namespace Zenmetor.ContractKiller3
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using static Zenmetor.ContractKiller3.ScreensManagerView;
+using static Zenmetor.ContractKiller3.Views;
 
 namespace Zenmetor.ContractKiller3
 {

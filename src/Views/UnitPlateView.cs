@@ -12,12 +12,12 @@ namespace Zenmetor.ContractKiller3
 			GameObject root = new GameObject("UnitPlate");
 			UnitPlate plate = root.AddComponent<UnitPlate>();
 			plate.HeightOffset = 2f;
-			plate.Content = ScreensManagerView.Child(root.transform, "Content");
+			plate.Content = Views.Child(root.transform, "Content");
 			Transform content = plate.Content.transform;
-			plate.NameLabel = ScreensManagerView.Label(content, "Name", 0f, 20f);
-			plate.Parts = new[] { plate.NameLabel.gameObject, ScreensManagerView.Child(content, "Marker").AddComponent<UISprite>().gameObject };
+			plate.NameLabel = Views.Label(content, "Name", 0f, 20f);
+			plate.Parts = new[] { plate.NameLabel.gameObject, Views.Child(content, "Marker").AddComponent<UISprite>().gameObject };
 			plate.RangeTag = root.AddComponent<UnitWeaponRangeTag>();
-			UILabel distance = ScreensManagerView.Label(content, "DistanceLabel", 0f, -20f);
+			UILabel distance = Views.Label(content, "DistanceLabel", 0f, -20f);
 			plate.RangeTag.DistanceLabel = distance.gameObject.AddComponent<LabelLocalization>();
 			distance.gameObject.SetActive(false);
 			return root;

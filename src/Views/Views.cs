@@ -25,5 +25,15 @@ namespace Zenmetor.ContractKiller3
 			Resources.Register(UnitPlateView.Path, UnitPlateView.Build);
 			Resources.Register(WeaponChargePieceView.Path, WeaponChargePieceView.Build);
 		}
+
+		internal static GameObject Child(Transform parent, string name, float x = 0f, float y = 0f)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.SetParent(parent, false);
+			go.transform.localPosition = new Vector3(x, y, 0f);
+			return go;
+		}
+
+		internal static UILabel Label(Transform parent, string name, float x = 0f, float y = 0f) => Child(parent, name, x, y).AddComponent<UILabel>();
 	}
 }

@@ -10,8 +10,8 @@ namespace Zenmetor.ContractKiller3
 		{
 			GameObject root = new GameObject("ChargePiece");
 			WeaponChargePiece piece = root.AddComponent<WeaponChargePiece>();
-			piece.Marked = ScreensManagerView.Child(root.transform, "Marked").AddComponent<UISprite>();
-			piece.Unmarked = ScreensManagerView.Child(root.transform, "Unmarked").AddComponent<UISprite>();
+			piece.Marked = Views.Child(root.transform, "Marked").AddComponent<UISprite>();
+			piece.Unmarked = Views.Child(root.transform, "Unmarked").AddComponent<UISprite>();
 			return root;
 		}
 	}
