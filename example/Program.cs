@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using DLC;
 using UnityEngine;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Model;
@@ -59,6 +60,8 @@ namespace Example
 			Commands["bank"] = a => BankDialog.Create();
 			Commands["campaign"] = a => ScreensManager.Instance.SwitchTo<PVECampaignScreen>();
 			Commands["store"] = a => OpenStore(a[1]);
+			Commands["bundle"] = a => AssetBundlePack.SetStatus(a[1], Enum.Parse<AssetBundlePack.Status>(a[2]));
+			Commands["leaderboards"] = a => GameMessenger.Get<MessageLeaderboardsUpdated>().Send();
 			HudCommands.Register();
 		}
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
@@ -61,6 +62,16 @@ public class StoreTests
 		Assert.Equal(5, Inv.Amount("hc"));
 	}
 
+	[Fact]
+	public void StaleBundleDisablesBuyButtonsUntilLeaderboardsRefresh()
+	{
+		Start();
+		Run("store si_sniper_1", "bundle sniper_1 NotDownloaded", "leaderboards");
+		Assert.Equal(new[] { false, false }, Object.FindObjectsOfType<StoreBuyButton>().Select(b => b.Collider.enabled));
+		Run("bundle sniper_1 UpToDate", "leaderboards");
+		Assert.Equal(new[] { true, true }, Object.FindObjectsOfType<StoreBuyButton>().Select(b => b.Collider.enabled));
+	}
+
 	[Theory]
 	[InlineData("si_heavy_1", "RedirectLabel", "Mystery box")]
 	[InlineData("si_energy_1", "RedirectLabel", "Go to event")]
@@ -81,7 +92,12 @@ public class StoreTests
 		int sc = Inv.Amount("sc"), hc = Inv.Amount("hc");
 		Run("store mb_3", "frames 30");
 		Assert.Equal("Spin x1", Text("SpinLabel"));
-		Run("tap BuyButton OnClick", "frames 30", "tap StopButton OnStop");
+		float x = GameObject.Find("ScrollView").transform.localPosition.x;
+		Run("drag DragCollider 150");
+		Assert.Equal(x + 150, GameObject.Find("ScrollView").transform.localPosition.x);
+		Run("tap BuyButton OnClick", "frames 30");
+		Assert.False(Shown("DragCollider"));
+		Run("tap StopButton OnStop");
 		Assert.Equal(hc - 25, Inv.Amount("hc"));
 		for (int i = 0; i < 3; i++)
 		{

@@ -11,9 +11,8 @@ namespace Zenmetor.ContractKiller3
 		{
 			GameObject root = new GameObject("StoreBuyButton");
 			StoreBuyButton button = root.AddComponent<StoreBuyButton>();
-			GameObject face = Child(root.transform, "BuyButton");
-			button.Collider = face.AddComponent<BoxCollider>();
-			button.Label = face.AddComponent<UILabel>();
+			button.Collider = root.AddComponent<BoxCollider>();
+			button.Label = Child(root.transform, "BuyButton").AddComponent<UILabel>();
 			return root;
 		}
 	}

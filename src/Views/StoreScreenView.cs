@@ -72,6 +72,8 @@ namespace Zenmetor.ContractKiller3
 			c.Grid = Child(scroll.transform, "Grid").AddComponent<UIWrapContent>();
 			c.Grid.itemSize = 200;
 			c.DragCollider = Child(t, "DragCollider");
+			c.DragCollider.AddComponent<BoxCollider>();
+			c.DragCollider.AddComponent<UIDragScrollView>().scrollView = c.ScrollView;
 			c.FadeSprite = Child(t, "Fade").AddComponent<UISprite>();
 			c.Blocker = Child(t, "Blocker");
 			c.ItemName = Loc(t, "ItemName");
