@@ -1,27 +1,25 @@
 using System.Linq;
+using Example;
 using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
-using static Example.Host;
 
-public class BankTests
+public class BankTests : TestSetup
 {
-	static void Run(params string[] lines)
+	static BankPlate[] Plates
 	{
-		foreach (string line in lines)
-		{
-			Execute(line);
-		}
+		get { return GameObject.Find("Grid").GetComponentsInChildren<BankPlate>(); }
 	}
 
-	static BankPlate[] Plates => GameObject.Find("Grid").GetComponentsInChildren<BankPlate>();
-
-	static string Listing => string.Join(" ", Plates.Select(p => p.HardCurrencyLabel.nonLocalizedText + "=" + p.PriceLabel.nonLocalizedText));
+	static string Listing
+	{
+		get { return string.Join(" ", Plates.Select(p => p.HardCurrencyLabel.nonLocalizedText + "=" + p.PriceLabel.nonLocalizedText)); }
+	}
 
 	[Fact]
 	public void ListsValidatedHardCurrencyPacksInItemOrder()
 	{
-		Start();
+		Host.Start();
 		Run("bank", "frames 2");
 		Assert.Equal("100=$0.99 550=$4.99 1,200=$9.99", Listing);
 		Assert.Equal("Most popular", Plates[1].MostPopularText.nonLocalizedText);
@@ -33,7 +31,7 @@ public class BankTests
 	[Fact]
 	public void PaidPurchaseGrantsAndHidesDonatorPack()
 	{
-		Start();
+		Host.Start();
 		Run("bank", "frames 2", "online", "tap BankPlate#3 Purchase");
 		Assert.Equal(30, Env.play.rules.HardCurrency);
 		IAP.PaysPurchases = true;

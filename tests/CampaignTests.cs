@@ -1,42 +1,45 @@
 using System;
 using System.IO;
 using System.Linq;
+using Example;
 using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Modal;
-using static Example.Host;
 
-public class CampaignTests
+public class CampaignTests : TestSetup
 {
 	static PVECampaignScreen OpenCampaign(string completed, bool justCompleted)
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, "{\"PlayerData\": {\"CompletedMissions_02\": [" + completed + "]}, \"Inventory\": {\"Currencies\": {\"sc\": 1000}, \"Weapons\": [\"assault_1\"]}, \"StaticData\": {\"LastMissionCompleted\": " + (justCompleted ? "true" : "false") + "}, \"Now\": \"2024-01-01T01:00:00Z\"}");
-		Start(file);
-		PVECampaignScreen.LastTimeSidePanelWasShown = false;
-		Execute("campaign");
+		Host.Start(file);
+		Run("campaign");
 		PVECampaignScreen screen = UnityEngine.Object.FindObjectOfType<PVECampaignScreen>();
 		for (int i = 0; i < 600 && screen.IsReorganizing; i++)
 		{
-			Execute("frames 1");
+			Run("frames 1");
 		}
 		Assert.False(screen.IsReorganizing);
 		return screen;
 	}
 
-	static string Done(string id, string time) => "{\"Id\": \"" + id + "\", \"Time\": \"2024-01-01T" + time + ":00Z\"}";
+	static string Done(string id, string time)
+	{
+		return "{\"Id\": \"" + id + "\", \"Time\": \"2024-01-01T" + time + ":00Z\"}";
+	}
 
 	[Fact]
 	public void CompletionRevealsAndHidesMissionsThenSelectsRecommended()
 	{
 		PVECampaignScreen screen = OpenCampaign(Done("m1", "00:00"), true);
 		MissionNodePlate[] shown = UnityEngine.Object.FindObjectsOfType<MissionNodePlate>();
-		Assert.Equal(new[] { null, "m2", "m4", "m5" }, shown.Select(p => p.CurrentMission?.id).OrderBy(id => id));
-		MissionNodePlate selected = (MissionNodePlate)screen.Selection;
+		Assert.Equal(new[] { null, "m2", "m4", "m5" }, shown.Select(p => p.CurrentMission != null ? p.CurrentMission.id : null).OrderBy(id => id));
+		Vector3 selector = GameObject.Find("CampaignSelection").transform.localPosition;
+		MissionNodePlate selected = shown.Single(p => p.transform.localPosition == selector);
 		Assert.Equal("m2", selected.CurrentMission.id);
 		Assert.True(selected.RecommendedMark.activeSelf);
-		Assert.Equal("Story 1/3", GameObject.Find("IntelPlate").GetComponent<UILabel>().text);
+		Assert.Equal("Story 1/3", Text("IntelPlate"));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<StandardDialog>());
 	}
 
@@ -44,26 +47,26 @@ public class CampaignTests
 	public void PlateOpensPanelByRules()
 	{
 		PVECampaignScreen screen = OpenCampaign(Done("m1", "00:00") + "," + Done("m4", "00:50"), false);
-		Execute("tap MissionNodePlate#1 OnClick");
+		Run("tap MissionNodePlate#1 OnClick");
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelWeaponLock>());
-		Execute("tap MissionNodePlate#2 OnClick");
-		Execute("frames 20");
+		Run("tap MissionNodePlate#2 OnClick");
+		Run("frames 20");
 		Assert.Null(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelWeaponLock>());
-		Assert.Equal("Available again in 00:50:00", GameObject.Find("Info").GetComponent<UILabel>().text);
+		Assert.Equal("Available again in 00:50:00", Text("Info"));
 		Env.serverTime.Fixed = Env.serverTime.UtcNow.AddHours(1);
-		Execute("tap CampaignMap OnMapPress false");
-		Execute("tap MissionNodePlate#2 OnClick");
+		Run("tap CampaignMap OnMapPress false");
+		Run("tap MissionNodePlate#2 OnClick");
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<CampaignScreenSidePanelBriefing>());
 		TextWriter console = Console.Out;
 		StringWriter log = new StringWriter();
 		Console.SetOut(log);
-		Execute("tap PlayButton OnPlay");
+		Run("tap PlayButton OnPlay");
 		Console.SetOut(console);
 		Assert.Contains("Loading mission m4", log.ToString());
-		Execute("tap MissionNodePlate#3 OnClick");
+		Run("tap MissionNodePlate#3 OnClick");
 		Assert.IsType<PVPLandingScreen>(ScreensManager.Instance.Current);
-		Execute("campaign");
-		Execute("frames 100");
+		Run("campaign");
+		Run("frames 100");
 		Assert.NotNull(GameObject.Find("ChapterButton"));
 	}
 }

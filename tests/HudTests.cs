@@ -1,29 +1,29 @@
 using System;
 using System.Linq;
+using Example;
 using UnityEngine;
 using Xunit;
 using Zenmetor.Actor;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.HUD;
 using Zenmetor.ContractKiller3.Host;
-using static Example.Host;
 
-public class HudTests
+public class HudTests : TestSetup
 {
-	static void Run(params string[] lines) => Array.ForEach(lines, Execute);
+	static int Count(string name)
+	{
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
+	}
 
-	static bool Shown(string name) => GameObject.Find(name) != null;
-
-	static string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
-
-	static int Count(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
-
-	static void Plate(DestructibleActor actor) => GameMessenger.Get<MessageUnitPlatePart>().Send(UnitPlate.PlateType.Name, true, actor);
+	static void Plate(DestructibleActor actor)
+	{
+		GameMessenger.Get<MessageUnitPlatePart>().Send(UnitPlate.PlateType.Name, true, actor);
+	}
 
 	[Fact]
 	public void PoolHoldsThirtyPlates()
 	{
-		Start();
+		Host.Start();
 		Run("hud");
 		for (int i = 1; i <= 31; i++)
 		{
@@ -46,7 +46,7 @@ public class HudTests
 	[Fact]
 	public void RangeTagShowsWholeMetresOfUnits()
 	{
-		Start();
+		Host.Start();
 		Run("hud", "unit bob 0 0 12.7", "plate bob marker on");
 		Plate(new GameObject("crate").AddComponent<DestructibleActor>());
 		Run("frames 1", "distance", "frames 1");
@@ -61,7 +61,7 @@ public class HudTests
 	[Fact]
 	public void PlateFollowsAndScalesWithItsUnit()
 	{
-		Start();
+		Host.Start();
 		Run("hud", "unit bob 5 0 30", "plate bob name on", "frames 1");
 		Transform plate = GameObject.Find("UnitPlate").transform;
 		Assert.Equal(0.9f, plate.localScale.x, 3);
@@ -77,7 +77,7 @@ public class HudTests
 	[Fact]
 	public void ChargeIndicatorMarksCharges()
 	{
-		Start();
+		Host.Start();
 		Run("hud", "weapon energy_1", "charging 0.6");
 		Assert.Equal("3", Text("ChargeCount"));
 		Assert.Equal(3, Count("Marked"));
@@ -94,7 +94,7 @@ public class HudTests
 	[Fact]
 	public void ZoomButtonNeedsScopeAndTutorialElement()
 	{
-		Start();
+		Host.Start();
 		Run("hud", "weapon sniper_1");
 		Assert.True(Shown("ZoomButton"));
 		Run("weapon assault_1");
@@ -103,13 +103,12 @@ public class HudTests
 		Assert.False(Shown("ZoomButton"));
 		Run("tutorial on ZoomButton", "weapon sniper_1");
 		Assert.True(Shown("ZoomButton"));
-		Run("tutorial off");
 	}
 
 	[Fact]
 	public void SwitchButtonFollowsItsMessage()
 	{
-		Start();
+		Host.Start();
 		Run("hud", "switch off");
 		Assert.False(Shown("WeaponSwitchButton"));
 		Run("switch on");

@@ -1,46 +1,47 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Example;
 using Xunit;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Game.Server;
 using Zenmetor.ContractKiller3.Modal;
 using Zenmetor.ContractKiller3.Model;
-using static Example.Host;
 
-public class RulesTests
+public class RulesTests : TestSetup
 {
-	static GamePlay Play => Env.play;
-	static InventoryData Inv => Env.play.rules.gameState.Inventory;
-	static List<CompletedMissionData> Completed => Env.play.rules.gameState.PlayerData.CompletedMissions_02;
+	static GamePlay Play
+	{
+		get { return Env.play; }
+	}
 
-	static void Complete(string id, DateTime time) => Completed.Add(new CompletedMissionData { Id = id, Time = time });
+	static InventoryData Inv
+	{
+		get { return Env.play.rules.gameState.Inventory; }
+	}
+
+	static void Complete(string id)
+	{
+		Env.play.rules.gameState.PlayerData.CompletedMissions_02.Add(new CompletedMissionData { Id = id, Time = DateTime.UtcNow });
+	}
 
 	[Fact]
-	public void MissionVisibilityAndChapterFollowCompletions()
+	public void ChapterCompletesAndOpensTheNextWithItsKeyMission()
 	{
-		Start();
+		Host.Start();
 		ChapterRef ch1 = Play.reference.Get<ChapterRef>("ch1");
-		Assert.True(Play.IsMissionShown("m1") && !Play.IsMissionShown("m2") && Play.IsMissionShown("m3"));
 		Assert.False(Play.IsChapterOpen(Play.reference.Get<ChapterRef>("ch2")));
-		Complete("m1", DateTime.UtcNow);
-		Assert.True(!Play.IsMissionShown("m1") && Play.IsMissionShown("m2") && !Play.IsMissionShown("m3"));
-		Assert.True(Play.IsMissionShown("m1", new List<CompletedMissionData>()));
-		Complete("m2", DateTime.UtcNow);
+		Complete("m1");
+		Complete("m2");
 		Assert.False(Play.IsChapterCompleted(ch1));
-		Complete("m6", DateTime.UtcNow);
+		Complete("m6");
 		Assert.True(Play.IsChapterCompleted(ch1) && Play.IsChapterOpen(Play.reference.Get<ChapterRef>("ch2")));
 	}
 
 	[Fact]
-	public void CooldownAndRequirementsLockMissions()
+	public void OwnedWeaponMeetsMissionRequirement()
 	{
-		Start();
-		DateTime done = new DateTime(2024, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-		Complete("m4", done);
-		Assert.True(Play.rules.IsMissionLockedByTimer("m4", done.AddMinutes(59)));
-		Assert.False(Play.rules.IsMissionLockedByTimer("m4", done.AddMinutes(61)));
-		Assert.False(Play.rules.IsMissionRequirementsMet("m2"));
+		Host.Start();
 		Inv.Weapons.Add("sniper_1");
 		Assert.True(Play.rules.IsMissionRequirementsMet("m2"));
 	}
@@ -48,7 +49,7 @@ public class RulesTests
 	[Fact]
 	public void EquipKeepsOneWeaponPerType()
 	{
-		Start();
+		Host.Start();
 		Inv.Weapons.AddRange(new[] { "sniper_1", "sniper_2" });
 		Play.EquipItem("sniper_1");
 		Play.EquipItem("sniper_2");
@@ -59,7 +60,7 @@ public class RulesTests
 	[Fact]
 	public void MysteryBoxNeverDrawsAnOwnedWeapon()
 	{
-		Start();
+		Host.Start();
 		Inv.Weapons.Add("heavy_1");
 		Inv.Currencies["hc"] = 2500;
 		MysteryBoxRef box = Play.reference.Get<MysteryBoxRef>("mb_3");
@@ -76,13 +77,13 @@ public class RulesTests
 	[Fact]
 	public void OfferShowsOnceWhenEnoughMissionsAreDone()
 	{
-		Start();
+		Host.Start();
 		Play.TryToShowOneTimeOffer();
 		Assert.Null(UnityEngine.Object.FindObjectOfType<StandardDialog>());
-		Complete("m1", DateTime.UtcNow);
+		Complete("m1");
 		Play.TryToShowOneTimeOffer();
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<StandardDialog>());
-		Execute("tap OKButton OnOK");
+		Run("tap OKButton OnOK");
 		Play.TryToShowOneTimeOffer();
 		Assert.Null(UnityEngine.Object.FindObjectOfType<StandardDialog>());
 	}

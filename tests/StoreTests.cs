@@ -1,35 +1,29 @@
 using System.Linq;
+using Example;
 using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Game.Server;
-using static Example.Host;
 
-public class StoreTests
+public class StoreTests : TestSetup
 {
-	static InventoryData Inv => Env.play.rules.gameState.Inventory;
-
-	static void Run(params string[] lines)
+	static InventoryData Inv
 	{
-		foreach (string line in lines)
-		{
-			Execute(line);
-		}
+		get { return Env.play.rules.gameState.Inventory; }
 	}
 
-	static bool Shown(string name) => GameObject.Find(name) != null;
-
-	static string Text(string name) => GameObject.Find(name).GetComponent<UILabel>().text;
-
-	static int Drops(int sc, int hc) => (Inv.Amount("sc") - sc) / 500 + (Inv.Amount("hc") - hc) / 10 + (Inv.HasWeapon("heavy_1") ? 1 : 0) + (Inv.HasWeapon("sniper_2") ? 1 : 0);
+	static int Drops(int sc, int hc)
+	{
+		return (Inv.Amount("sc") - sc) / 500 + (Inv.Amount("hc") - hc) / 10 + (Inv.HasWeapon("heavy_1") ? 1 : 0) + (Inv.HasWeapon("sniper_2") ? 1 : 0);
+	}
 
 	[Fact]
 	public void OwnedWeaponShowsEquippedAndUpgrade()
 	{
-		Start();
+		Host.Start();
 		Run("store si_assault_1");
 		Assert.Equal("Ranger AR", Text("ItemName"));
-		Assert.Equal("24", GameObject.Find("Parameter").transform.Find("Value").GetComponent<UILabel>().text);
+		Assert.Equal("24", Text("Value"));
 		Assert.True(Shown("EquippedPlate") && Shown("UpgradeButton") && Shown("TierPlate"));
 		Assert.False(Shown("BuyButton") || Shown("EquipButton") || Shown("LockedPlate"));
 		Run("tap UpgradeButton OnUpgrade");
@@ -40,7 +34,7 @@ public class StoreTests
 	[Fact]
 	public void BuyWithEnoughCurrencyOwnsEquipsAndPays()
 	{
-		Start();
+		Host.Start();
 		Run("store si_sniper_1");
 		Assert.True(Shown("OrLabel") && Shown("BuyButton"));
 		Assert.False(Shown("TierPlate") || Shown("UpgradeButton"));
@@ -54,7 +48,7 @@ public class StoreTests
 	[Fact]
 	public void BuyWithoutEnoughOpensBank()
 	{
-		Start();
+		Host.Start();
 		Inv.Currencies["hc"] = 5;
 		Run("store si_sniper_1", "tap BuyButton#2 OnClick");
 		Assert.NotNull(Object.FindObjectOfType<BankDialog>());
@@ -65,7 +59,7 @@ public class StoreTests
 	[Fact]
 	public void StaleBundleDisablesBuyButtonsUntilLeaderboardsRefresh()
 	{
-		Start();
+		Host.Start();
 		Run("store si_sniper_1", "bundle sniper_1 NotDownloaded", "leaderboards");
 		Assert.Equal(new[] { false, false }, Object.FindObjectsOfType<StoreBuyButton>().Select(b => b.Collider.enabled));
 		Run("bundle sniper_1 UpToDate", "leaderboards");
@@ -79,7 +73,7 @@ public class StoreTests
 	[InlineData("si_sniper_2", "LockedLabel", "Unlocks at level 10")]
 	public void RedirectOrLockReplacesBuyButtons(string item, string label, string text)
 	{
-		Start();
+		Host.Start();
 		Run("store " + item);
 		Assert.Equal(text, Text(label));
 		Assert.False(Shown("BuyButton"));
@@ -88,7 +82,7 @@ public class StoreTests
 	[Fact]
 	public void MysteryBoxOfThreeGrantsEachClaimedDrop()
 	{
-		Start();
+		Host.Start();
 		int sc = Inv.Amount("sc"), hc = Inv.Amount("hc");
 		Run("store mb_3", "frames 30");
 		Assert.Equal("Spin x1", Text("SpinLabel"));
@@ -112,7 +106,7 @@ public class StoreTests
 	[Fact]
 	public void LeavingMidSpinGrantsTheRest()
 	{
-		Start();
+		Host.Start();
 		int sc = Inv.Amount("sc"), hc = Inv.Amount("hc");
 		Run("store mb_3", "tap BuyButton OnClick", "frames 30", "campaign");
 		Assert.Equal(3, Drops(sc, hc - 25));

@@ -11,8 +11,6 @@ namespace Zenmetor.ContractKiller3
 
 		protected List<TreeNodePlate> _plates = new List<TreeNodePlate>();
 
-		public TreeNodePlate Selection { get; private set; }
-
 		protected abstract List<TreeNodeRef> GetRefs();
 		protected abstract bool IsRefEarned(string id);
 		protected abstract bool IsRefLocked(string id);
@@ -51,7 +49,6 @@ namespace Zenmetor.ContractKiller3
 
 		protected void SetSelection(TreeNodePlate plate)
 		{
-			Selection = plate;
 			OnSelectionChanged(plate);
 		}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
 
 namespace Zenmetor.ContractKiller3

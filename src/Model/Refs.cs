@@ -53,7 +53,6 @@ namespace Zenmetor.ContractKiller3.Model
 	{
 		public enum Placement
 		{
-			BeforeMission,
 			AfterMission
 		}
 

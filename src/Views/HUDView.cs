@@ -25,11 +25,9 @@ namespace Zenmetor.ContractKiller3
 			indicator.ProgressControl.DotPath = WeaponChargePieceView.Path;
 			indicator.Label = Views.Label(bar.transform, "ChargeCount", 130f).gameObject.AddComponent<LabelLocalization>();
 			GameObject zoom = Views.Child(t, "ZoomButton", 400f, -100f);
-			zoom.AddComponent<UISprite>();
 			zoom.AddComponent<ZoomButtonController>();
 			zoom.AddComponent<TutorialElement>();
 			GameObject weaponSwitch = Views.Child(t, "WeaponSwitchButton", 400f, -250f);
-			weaponSwitch.AddComponent<UISprite>();
 			weaponSwitch.AddComponent<WeaponSwitchButtonVisibility>();
 			return hud;
 		}

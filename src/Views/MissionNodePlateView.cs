@@ -9,7 +9,6 @@ namespace Zenmetor.ContractKiller3
 		public static GameObject Build()
 		{
 			GameObject root = new GameObject("MissionNodePlate");
-			root.AddComponent<UISprite>();
 			MissionNodePlate plate = root.AddComponent<MissionNodePlate>();
 			plate.Marker = Views.Label(root.transform, "Marker");
 			plate.Marker.gameObject.SetActive(false);

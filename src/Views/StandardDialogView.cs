@@ -11,7 +11,6 @@ namespace Zenmetor.ContractKiller3
 		{
 			GameObject root = new GameObject("StandardDialog");
 			StandardDialog dialog = root.AddComponent<StandardDialog>();
-			root.AddComponent<UISprite>();
 			dialog.Title = Views.Label(root.transform, "Title", 0f, 100f);
 			dialog.Text = Views.Label(root.transform, "Text");
 			GameObject ok = Views.Child(root.transform, "OKButton", 0f, -100f);

@@ -1,6 +1,5 @@
 // Stands in for the sound manager.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Zenmetor.SoundManager
@@ -13,7 +12,6 @@ namespace Zenmetor.SoundManager
 	public class SoundManager : MonoBehaviour
 	{
 		private static SoundManager _instance;
-		public List<string> Played = new List<string>();
 
 		public static SoundManager Instance
 		{
@@ -25,16 +23,14 @@ namespace Zenmetor.SoundManager
 			}
 		}
 
-		public ISoundEffect GetEffect(string id) => new Effect { Id = id, Played = Played };
+		public ISoundEffect GetEffect(string id) => new Effect { Id = id };
 
 		private class Effect : ISoundEffect
 		{
 			public string Id;
-			public List<string> Played;
 
 			public void Play()
 			{
-				Played.Add(Id);
 				Console.WriteLine("sound: " + Id);
 			}
 

@@ -33,26 +33,9 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		private bool _enabled = true;
+		public bool enabled { get; set; } = true;
 
-		public bool enabled
-		{
-			get { return _enabled; }
-			set
-			{
-				if (_enabled == value)
-				{
-					return;
-				}
-				_enabled = value;
-				if (_awoken && gameObject.activeInHierarchy)
-				{
-					Engine.Call(this, value ? "OnEnable" : "OnDisable");
-				}
-			}
-		}
-
-		public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
+		public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -81,11 +81,6 @@ namespace UnityEngine
 		{
 			component._awoken = true;
 			Call(component, "Awake");
-			Behaviour behaviour = component as Behaviour;
-			if (behaviour != null && behaviour.isActiveAndEnabled)
-			{
-				Call(component, "OnEnable");
-			}
 		}
 
 		internal static void Activate(GameObject go, bool active)
@@ -101,9 +96,9 @@ namespace UnityEngine
 				{
 					Wake(component);
 				}
-				else if (behaviour != null && behaviour.enabled && component._awoken)
+				else if (!active && behaviour != null && behaviour.enabled && component._awoken)
 				{
-					Call(component, active ? "OnEnable" : "OnDisable");
+					Call(component, "OnDisable");
 				}
 				if (!active && component is MonoBehaviour)
 				{

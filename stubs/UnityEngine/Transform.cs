@@ -56,7 +56,6 @@ namespace UnityEngine
 
 		public int childCount => _children.Count;
 		public Transform GetChild(int index) => _children[index];
-		public Transform Find(string name) => _children.Find(c => c.name == name);
 		public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
 	}
 }
