@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
-using UnityEngine;
 using Zenmetor.Actor;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.HUD;
 using Zenmetor.ContractKiller3.Host;
+using UnityEngine;
 
 namespace Example
 {
@@ -34,7 +34,7 @@ namespace Example
 			camera.AddComponent<PlayerCameraController>();
 			camera.AddComponent<PlayerController>();
 			new GameObject("Gameplay").AddComponent<GameplayController>();
-			_hud = Utils.LoadAndInstantiate(HUDView.Path);
+			_hud = Utils.LoadAndInstantiate(HUDView.RESOURCE_PATH);
 			Utils.PlaceUnderAndApplyLayer(_hud, GameObject.Find("UI Root").transform);
 			_hud.SetActive(true);
 			// The charge indicator subscribes on Start: the scene runs a frame before gameplay begins.
@@ -71,8 +71,14 @@ namespace Example
 			}
 		}
 
-		private static Unit FindUnit(string name) => Host.Find(name).GetComponent<Unit>();
+		private static Unit FindUnit(string name)
+		{
+			return Host.Find(name).GetComponent<Unit>();
+		}
 
-		private static float Number(string value) => float.Parse(value, CultureInfo.InvariantCulture);
+		private static float Number(string value)
+		{
+			return float.Parse(value, CultureInfo.InvariantCulture);
+		}
 	}
 }

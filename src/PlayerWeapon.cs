@@ -1,5 +1,5 @@
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -20,7 +20,11 @@ namespace Zenmetor.ContractKiller3
 			{
 				obj.AddComponent<ChargingPlayerWeapon>().max_charges = (int)maxCharges;
 			}
-			PlayerWeapon weapon = obj.GetComponent<PlayerWeapon>() ?? obj.AddComponent<PlayerWeapon>();
+			PlayerWeapon weapon = obj.GetComponent<PlayerWeapon>();
+			if (weapon == null)
+			{
+				weapon = obj.AddComponent<PlayerWeapon>();
+			}
 			weapon.have_scope = data.have_scope;
 			return weapon;
 		}

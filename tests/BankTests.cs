@@ -1,8 +1,8 @@
 using System.Linq;
 using Example;
-using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
+using UnityEngine;
 
 public class BankTests : TestSetup
 {

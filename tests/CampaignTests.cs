@@ -2,10 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using Example;
-using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Modal;
+using UnityEngine;
 
 public class CampaignTests : TestSetup
 {

@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
 using Example;
-using UnityEngine;
 using Xunit;
 using Zenmetor.Actor;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.HUD;
 using Zenmetor.ContractKiller3.Host;
+using UnityEngine;
 
 public class HudTests : TestSetup
 {

@@ -1,9 +1,9 @@
 using System.Linq;
 using Example;
-using UnityEngine;
 using Xunit;
 using Zenmetor.ContractKiller3;
 using Zenmetor.ContractKiller3.Game.Server;
+using UnityEngine;
 
 public class StoreTests : TestSetup
 {

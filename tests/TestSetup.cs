@@ -1,6 +1,6 @@
 using Example;
-using UnityEngine;
 using Xunit;
+using UnityEngine;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 

@@ -1,5 +1,5 @@
-using UnityEngine;
 using Zenmetor.ContractKiller3.Host;
+using UnityEngine;
 
 namespace Zenmetor.Actor
 {

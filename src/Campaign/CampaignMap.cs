@@ -15,7 +15,10 @@ namespace Zenmetor.ContractKiller3
 			Collider.size = new Vector3(Mathf.Max(Collider.size.x, screenSpaceMapSize.x), Mathf.Max(Collider.size.y, screenSpaceMapSize.y), 0f);
 		}
 
-		public void ResetScale() => transform.localScale = Vector3.one;
+		public void ResetScale()
+		{
+			transform.localScale = Vector3.one;
+		}
 
 		public void OnActivate()
 		{
@@ -23,8 +26,17 @@ namespace Zenmetor.ContractKiller3
 			Collider.enabled = true;
 		}
 
-		public void OnDeactivate() => Collider.enabled = false;
+		public void OnDeactivate()
+		{
+			Collider.enabled = false;
+		}
 
-		public void OnMapPress(bool pressed) => OnPress?.Invoke(pressed);
+		public void OnMapPress(bool pressed)
+		{
+			if (OnPress != null)
+			{
+				OnPress(pressed);
+			}
+		}
 	}
 }

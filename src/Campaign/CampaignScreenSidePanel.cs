@@ -1,12 +1,12 @@
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
 using Zenmetor.Localization;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
 	public abstract class CampaignScreenSidePanel : MonoBehaviour
 	{
-		public const float AnimationTime = 0.3f;
+		public const float ANIMATION_TIME = 0.3f;
 
 		public UIWidget Background;
 		public UILabel Title;
@@ -21,7 +21,7 @@ namespace Zenmetor.ContractKiller3
 
 		protected static T Load<T>(PVECampaignScreen screen) where T : CampaignScreenSidePanel
 		{
-			GameObject view = Utils.LoadAndInstantiate(CampaignSidePanelView.Path + typeof(T).Name);
+			GameObject view = Utils.LoadAndInstantiate(CampaignSidePanelView.RESOURCE_PATH + typeof(T).Name);
 			Utils.PlaceUnderAndApplyLayer(view, screen.transform);
 			return view.GetComponent<T>();
 		}
@@ -32,13 +32,25 @@ namespace Zenmetor.ContractKiller3
 			Title.text = Strings.GetString(mission.lid);
 		}
 
-		public void Show(float timeMultiplier) => Move(480f + Background.width / 2f, 480f - Background.width / 2f, timeMultiplier * AnimationTime, false);
+		public void Show(float timeMultiplier)
+		{
+			Move(480f + Background.width / 2f, 480f - Background.width / 2f, timeMultiplier * ANIMATION_TIME, false);
+		}
 
-		public void Hide() => Move(transform.localPosition.x, 480f + Background.width / 2f, 0f, true);
+		public void Hide()
+		{
+			Move(transform.localPosition.x, 480f + Background.width / 2f, 0f, true);
+		}
 
-		public bool IsAnimating() => _time < 1f;
+		public bool IsAnimating()
+		{
+			return _time < 1f;
+		}
 
-		public Vector2 GetSize() => new Vector2(Background.width, Background.height);
+		public Vector2 GetSize()
+		{
+			return new Vector2(Background.width, Background.height);
+		}
 
 		public virtual void OnPlayButton()
 		{
@@ -54,13 +66,16 @@ namespace Zenmetor.ContractKiller3
 			transform.localPosition = new Vector3(from, 0f, 0f);
 		}
 
-		private void OnDisable() => Destroy(gameObject);
+		private void OnDisable()
+		{
+			Destroy(gameObject);
+		}
 
 		protected virtual void Update()
 		{
 			if (_time < 1f && (_delay -= Time.deltaTime) <= 0f)
 			{
-				_time = Mathf.Min(1f, _time + Time.deltaTime / AnimationTime);
+				_time = Mathf.Min(1f, _time + Time.deltaTime / ANIMATION_TIME);
 				transform.localPosition = new Vector3(Mathf.Lerp(_from, _to, _time), 0f, 0f);
 				if (_time >= 1f && _destroyWhenHidden)
 				{

@@ -4,7 +4,10 @@ namespace Zenmetor.ContractKiller3
 {
 	public class CampaignScreenSidePanelTimer : CampaignScreenSidePanel
 	{
-		public static CampaignScreenSidePanelTimer Create(PVECampaignScreen screen) => Load<CampaignScreenSidePanelTimer>(screen);
+		public static CampaignScreenSidePanelTimer Create(PVECampaignScreen screen)
+		{
+			return Load<CampaignScreenSidePanelTimer>(screen);
+		}
 
 		protected override void Update()
 		{

@@ -7,7 +7,10 @@ namespace Zenmetor.ContractKiller3
 	{
 		private StoreItemRef _weapon;
 
-		public static CampaignScreenSidePanelWeaponLock Create(PVECampaignScreen screen) => Load<CampaignScreenSidePanelWeaponLock>(screen);
+		public static CampaignScreenSidePanelWeaponLock Create(PVECampaignScreen screen)
+		{
+			return Load<CampaignScreenSidePanelWeaponLock>(screen);
+		}
 
 		public override void Init(MissionRef mission, bool cheat)
 		{

@@ -10,7 +10,10 @@ namespace Zenmetor.ContractKiller3
 		private float _targetScale = 1f;
 		private bool _fullMode;
 
-		public bool IsTargetSelected => _target == null || transform.localPosition == _target.transform.localPosition;
+		public bool IsTargetSelected
+		{
+			get { return _target == null || transform.localPosition == _target.transform.localPosition; }
+		}
 
 		public void SetTarget(MissionNodePlate target)
 		{
@@ -18,9 +21,15 @@ namespace Zenmetor.ContractKiller3
 			gameObject.SetActive(target != null);
 		}
 
-		public void SetTargetScale(float scale) => _targetScale = scale;
+		public void SetTargetScale(float scale)
+		{
+			_targetScale = scale;
+		}
 
-		public void ToggleFullMode(bool fullMode) => _fullMode = fullMode;
+		public void ToggleFullMode(bool fullMode)
+		{
+			_fullMode = fullMode;
+		}
 
 		private void Update()
 		{

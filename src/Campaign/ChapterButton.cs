@@ -1,6 +1,6 @@
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
 using Zenmetor.Localization;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -14,6 +14,9 @@ namespace Zenmetor.ContractKiller3
 			GetComponent<UILabel>().text = (selected ? "> " : "") + Strings.GetString(Chapter.lid) + (Env.play.IsChapterOpen(Chapter) ? "" : " " + Strings.GetString("LID_CHAPTER_LOCKED"));
 		}
 
-		public void OnClick() => Panel.Select(Chapter);
+		public void OnClick()
+		{
+			Panel.Select(Chapter);
+		}
 	}
 }

@@ -1,7 +1,7 @@
 using System;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
 using Zenmetor.Localization;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -23,7 +23,10 @@ namespace Zenmetor.ContractKiller3
 			}
 		}
 
-		public bool IsActive() => gameObject.activeSelf;
+		public bool IsActive()
+		{
+			return gameObject.activeSelf;
+		}
 
 		private void Update()
 		{

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -43,10 +43,19 @@ namespace Zenmetor.ContractKiller3
 			}
 		}
 
-		public void Show() => gameObject.SetActive(true);
+		public void Show()
+		{
+			gameObject.SetActive(true);
+		}
 
-		public void Hide() => gameObject.SetActive(false);
+		public void Hide()
+		{
+			gameObject.SetActive(false);
+		}
 
-		public void Refresh() => _buttons.ForEach(b => b.Refresh(b.Chapter == _selected));
+		public void Refresh()
+		{
+			_buttons.ForEach(b => b.Refresh(b.Chapter == _selected));
+		}
 	}
 }

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Game.Server;
 using Zenmetor.ContractKiller3.Model;
 using Zenmetor.Localization;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -40,21 +40,33 @@ namespace Zenmetor.ContractKiller3
 			}
 		}
 
-		public bool IsAnimating() => _animation >= 0f && gameObject.activeInHierarchy;
+		public bool IsAnimating()
+		{
+			return _animation >= 0f && gameObject.activeInHierarchy;
+		}
 
-		public void Show() => gameObject.SetActive(true);
+		public void Show()
+		{
+			gameObject.SetActive(true);
+		}
 
-		public void Hide() => gameObject.SetActive(false);
+		public void Hide()
+		{
+			gameObject.SetActive(false);
+		}
 
 		private void Update()
 		{
 			if (_animation >= 0f)
 			{
-				_animation = _animation >= 1f ? -1f : Mathf.Min(1f, _animation + Time.deltaTime / MissionNodePlate.AnimationTime);
+				_animation = _animation >= 1f ? -1f : Mathf.Min(1f, _animation + Time.deltaTime / MissionNodePlate.ANIMATION_TIME);
 				Progress.transform.localScale = Vector3.one * (1f + 0.3f * Mathf.Sin(Mathf.Max(_animation, 0f) * Mathf.PI));
 			}
 		}
 
-		private void SetProgress() => Progress.text = Strings.GetStringFormat("LID_CHAPTER_PROGRESS", _completed, _total);
+		private void SetProgress()
+		{
+			Progress.text = Strings.GetStringFormat("LID_CHAPTER_PROGRESS", _completed, _total);
+		}
 	}
 }

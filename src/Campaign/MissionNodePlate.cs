@@ -1,12 +1,12 @@
 using System.Collections.Generic;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
 	public class MissionNodePlate : TreeNodePlate
 	{
-		public const float AnimationTime = 0.5f;
+		public const float ANIMATION_TIME = 0.5f;
 
 		public UILabel Marker;
 		public GameObject RecommendedMark;
@@ -25,17 +25,35 @@ namespace Zenmetor.ContractKiller3
 			set { PvPMark.SetActive(value); }
 		}
 
-		public MissionRef CurrentMission => _missions.Count > 0 ? _missions[0] : null;
+		public MissionRef CurrentMission
+		{
+			get { return _missions.Count > 0 ? _missions[0] : null; }
+		}
 
-		public bool IsShown => gameObject.activeSelf;
+		public bool IsShown
+		{
+			get { return gameObject.activeSelf; }
+		}
 
-		public bool CanBeSelected => IsShown && CurrentMission != null;
+		public bool CanBeSelected
+		{
+			get { return IsShown && CurrentMission != null; }
+		}
 
-		public bool IsKeyMission => CurrentMission.key;
+		public bool IsKeyMission
+		{
+			get { return CurrentMission.key; }
+		}
 
-		public void SetMarkerRestrictionWidget(UIWidget widget) => _markerZone = widget;
+		public void SetMarkerRestrictionWidget(UIWidget widget)
+		{
+			_markerZone = widget;
+		}
 
-		public void SetShown(bool shown) => gameObject.SetActive(shown);
+		public void SetShown(bool shown)
+		{
+			gameObject.SetActive(shown);
+		}
 
 		public void AddMission(MissionRef mission)
 		{
@@ -58,13 +76,25 @@ namespace Zenmetor.ContractKiller3
 			}
 		}
 
-		public void PlayCompletion() => Animate(0);
+		public void PlayCompletion()
+		{
+			Animate(0);
+		}
 
-		public void PlayDisappear() => Animate(1);
+		public void PlayDisappear()
+		{
+			Animate(1);
+		}
 
-		public void PlayAppear() => Animate(2);
+		public void PlayAppear()
+		{
+			Animate(2);
+		}
 
-		public bool IsAnimating() => _animation >= 0f && gameObject.activeInHierarchy;
+		public bool IsAnimating()
+		{
+			return _animation >= 0f && gameObject.activeInHierarchy;
+		}
 
 		private void Animate(int kind)
 		{
@@ -79,7 +109,7 @@ namespace Zenmetor.ContractKiller3
 			{
 				float t = _animation;
 				transform.localScale = Vector3.one * (_animationKind == 0 ? 1f + 0.3f * Mathf.Sin(t * Mathf.PI) : _animationKind == 1 ? 1f - t : t);
-				_animation = t >= 1f ? -1f : Mathf.Min(1f, t + Time.deltaTime / AnimationTime);
+				_animation = t >= 1f ? -1f : Mathf.Min(1f, t + Time.deltaTime / ANIMATION_TIME);
 			}
 		}
 
@@ -97,7 +127,7 @@ namespace Zenmetor.ContractKiller3
 		{
 			transform.localScale = Vector3.one;
 			Marker.gameObject.SetActive(CurrentMission != null);
-			Marker.text = CurrentMission?.id;
+			Marker.text = CurrentMission != null ? CurrentMission.id : null;
 		}
 	}
 }

@@ -8,10 +8,19 @@ namespace Zenmetor.ContractKiller3
 
 		public TreeNodePlateState State { get; private set; }
 
-		public void SetState(TreeNodePlateState state) => State = state;
+		public void SetState(TreeNodePlateState state)
+		{
+			State = state;
+		}
 
-		public void OnClick() => Screen.OnPlateClicked(this);
+		public void OnClick()
+		{
+			Screen.OnPlateClicked(this);
+		}
 
-		public void OnPress(bool pressed) => Screen.OnPlatePressed(pressed);
+		public void OnPress(bool pressed)
+		{
+			Screen.OnPlatePressed(pressed);
+		}
 	}
 }

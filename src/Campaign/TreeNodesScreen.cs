@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Model;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -41,7 +41,10 @@ namespace Zenmetor.ContractKiller3
 			return plate;
 		}
 
-		public virtual void OnPlateClicked(TreeNodePlate plate) => SetSelection(plate);
+		public virtual void OnPlateClicked(TreeNodePlate plate)
+		{
+			SetSelection(plate);
+		}
 
 		public virtual void OnPlatePressed(bool pressed)
 		{

@@ -1,8 +1,8 @@
 using System;
 using Analytics;
-using UnityEngine;
 using Zenmetor.Api.Iap;
 using Zenmetor.Plugins.AStoreReview;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -25,7 +25,10 @@ namespace Zenmetor.ContractKiller3
 		public static bool isBankOpen;
 		public static bool isSidePanel;
 
-		public static bool Online => Application.internetReachability != NetworkReachability.NotReachable;
+		public static bool Online
+		{
+			get { return Application.internetReachability != NetworkReachability.NotReachable; }
+		}
 	}
 
 	[Flags]
@@ -38,7 +41,14 @@ namespace Zenmetor.ContractKiller3
 	{
 		private EnvFlags _flags;
 
-		public bool Has(EnvFlags flag) => (_flags & flag) == flag;
-		public void Set(EnvFlags flag) => _flags |= flag;
+		public bool Has(EnvFlags flag)
+		{
+			return (_flags & flag) == flag;
+		}
+
+		public void Set(EnvFlags flag)
+		{
+			_flags |= flag;
+		}
 	}
 }

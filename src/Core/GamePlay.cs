@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine;
 using Zenmetor.ContractKiller3.Game.Server;
 using Zenmetor.ContractKiller3.Modal;
 using Zenmetor.ContractKiller3.Model;
 using Zenmetor.Localization;
+using UnityEngine;
 using Random = System.Random;
 
 namespace Zenmetor.ContractKiller3
@@ -16,8 +16,15 @@ namespace Zenmetor.ContractKiller3
 		public readonly GameRules rules;
 		public Random random = new Random();
 
-		private InventoryData Inventory => rules.gameState.Inventory;
-		private PlayerData Player => rules.gameState.PlayerData;
+		private InventoryData Inventory
+		{
+			get { return rules.gameState.Inventory; }
+		}
+
+		private PlayerData Player
+		{
+			get { return rules.gameState.PlayerData; }
+		}
 
 		public GamePlay(Reference reference, GameState state)
 		{
@@ -59,7 +66,10 @@ namespace Zenmetor.ContractKiller3
 			GameMessenger.Get<MessageCountableAmountChanged>().Send(itemId, amount);
 		}
 
-		public bool IsMissionShown(string missionId) => IsMissionShown(missionId, Player.CompletedMissions_02);
+		public bool IsMissionShown(string missionId)
+		{
+			return IsMissionShown(missionId, Player.CompletedMissions_02);
+		}
 
 		public bool IsMissionShown(string missionId, List<CompletedMissionData> completedMissions)
 		{
@@ -68,18 +78,30 @@ namespace Zenmetor.ContractKiller3
 				&& (m.hidden_after == null || !IsCompleted(m.hidden_after, completedMissions));
 		}
 
-		private static bool IsCompleted(string missionId, List<CompletedMissionData> completedMissions) => completedMissions.Any(c => c.Id == missionId);
+		private static bool IsCompleted(string missionId, List<CompletedMissionData> completedMissions)
+		{
+			return completedMissions.Any(c => c.Id == missionId);
+		}
 
 		public bool IsChapterCompleted(ChapterRef chapter)
 		{
 			return reference.GetAll<MissionRef>().All(m => m.chapter_ref != chapter || m.mission_type != MissionType.story || IsCompleted(m.id, Player.CompletedMissions_02));
 		}
 
-		public bool IsChapterOpen(ChapterRef chapter) => chapter.open_after == null || IsCompleted(chapter.open_after, Player.CompletedMissions_02);
+		public bool IsChapterOpen(ChapterRef chapter)
+		{
+			return chapter.open_after == null || IsCompleted(chapter.open_after, Player.CompletedMissions_02);
+		}
 
-		public void TryToShowOneTimeOffer() => TryToShowOffer("one_time_offer");
+		public void TryToShowOneTimeOffer()
+		{
+			TryToShowOffer("one_time_offer");
+		}
 
-		public void TryToShowCVAOffer() => TryToShowOffer("cva_offer");
+		public void TryToShowCVAOffer()
+		{
+			TryToShowOffer("cva_offer");
+		}
 
 		public void TryToShowOffer(string offerId)
 		{
@@ -112,7 +134,10 @@ namespace Zenmetor.ContractKiller3
 			}
 		}
 
-		private void Pay(CountableItem.Type currency, int price) => Grant(CountableItem.id(currency), -price);
+		private void Pay(CountableItem.Type currency, int price)
+		{
+			Grant(CountableItem.id(currency), -price);
+		}
 
 		public void BuyWeapon(StoreItemRef item, CountableItem.Type currency, int price, bool withConversion)
 		{
@@ -147,21 +172,47 @@ namespace Zenmetor.ContractKiller3
 			onItemGiven(drops);
 		}
 
-		public string GetLocalizedName(StoreItemRef item) => Strings.GetString(item.lid);
+		public string GetLocalizedName(StoreItemRef item)
+		{
+			return Strings.GetString(item.lid);
+		}
 
-		private IEnumerable<WeaponUpgradeRef> InstalledUpgrades(string weaponId) => InventoryUtils.GetUpgradesRef<WeaponUpgradeRef>(reference, Inventory.Upgrades, weaponId);
+		private IEnumerable<WeaponUpgradeRef> InstalledUpgrades(string weaponId)
+		{
+			return InventoryUtils.GetUpgradesRef<WeaponUpgradeRef>(reference, Inventory.Upgrades, weaponId);
+		}
 
-		public int GetShownPower(PlayerWeaponRef weapon) => weapon.power + InstalledUpgrades(weapon.id).Sum(u => u.power);
+		public int GetShownPower(PlayerWeaponRef weapon)
+		{
+			return weapon.power + InstalledUpgrades(weapon.id).Sum(u => u.power);
+		}
 
-		public bool IsWeaponUpgraded(string weaponId) => InstalledUpgrades(weaponId).Any();
+		public bool IsWeaponUpgraded(string weaponId)
+		{
+			return InstalledUpgrades(weaponId).Any();
+		}
 
-		public int GetMaxUpgradesPower(string weaponId) => reference.GetAll<WeaponUpgradeRef>().Where(u => u.weapon == weaponId).Sum(u => u.power);
+		public int GetMaxUpgradesPower(string weaponId)
+		{
+			return reference.GetAll<WeaponUpgradeRef>().Where(u => u.weapon == weaponId).Sum(u => u.power);
+		}
 
-		public float GetTier(string weaponId) => reference.Get<PlayerWeaponRef>(weaponId)?.tier ?? 0f;
+		public float GetTier(string weaponId)
+		{
+			PlayerWeaponRef weapon = reference.Get<PlayerWeaponRef>(weaponId);
+			return weapon != null ? weapon.tier : 0f;
+		}
 
-		public int GetUnlockLevel(StoreItemRef item) => reference.Get<PlayerWeaponRef>(item.item)?.unlock_level ?? 0;
+		public int GetUnlockLevel(StoreItemRef item)
+		{
+			PlayerWeaponRef weapon = reference.Get<PlayerWeaponRef>(item.item);
+			return weapon != null ? weapon.unlock_level : 0;
+		}
 
-		public MysteryBoxRef GetMysteryBoxWithContent(StoreItemRef item) => reference.GetAll<MysteryBoxRef>().Find(b => b.items.Any(d => d.storeItemId == item.id));
+		public MysteryBoxRef GetMysteryBoxWithContent(StoreItemRef item)
+		{
+			return reference.GetAll<MysteryBoxRef>().Find(b => b.items.Any(d => d.storeItemId == item.id));
+		}
 
 		public PVPEventRef GetCurrentEventWithReward(StoreItemRef item)
 		{
@@ -169,12 +220,15 @@ namespace Zenmetor.ContractKiller3
 			return reference.GetAll<PVPEventRef>().Find(e => e.start <= now && now < e.end && e.rewards.Contains(item.id));
 		}
 
-		public ItemPackRef GetItemPackWithContent(StoreItemRef item) => reference.GetAll<ItemPackRef>().Find(p => p.content.Contains(item.id));
+		public ItemPackRef GetItemPackWithContent(StoreItemRef item)
+		{
+			return reference.GetAll<ItemPackRef>().Find(p => p.content.Contains(item.id));
+		}
 
 		public void EquipItem(string itemId)
 		{
 			WeaponType type = reference.Get<PlayerWeaponRef>(itemId).type;
-			Inventory.Equipped.RemoveAll(e => reference.Get<PlayerWeaponRef>(e)?.type == type);
+			Inventory.Equipped.RemoveAll(e => reference.Get<PlayerWeaponRef>(e) != null && reference.Get<PlayerWeaponRef>(e).type == type);
 			Inventory.Equipped.Add(itemId);
 		}
 	}

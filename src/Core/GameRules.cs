@@ -16,10 +16,20 @@ namespace Zenmetor.ContractKiller3
 			gameState = state;
 		}
 
-		public int SoftCurrency => gameState.Inventory.Amount(CountableItem.id(CountableItem.Type.sc));
-		public int HardCurrency => gameState.Inventory.Amount(CountableItem.id(CountableItem.Type.hc));
+		public int SoftCurrency
+		{
+			get { return gameState.Inventory.Amount(CountableItem.id(CountableItem.Type.sc)); }
+		}
 
-		public bool IsWeapon(string itemId) => _reference.Get<PlayerWeaponRef>(itemId) != null;
+		public int HardCurrency
+		{
+			get { return gameState.Inventory.Amount(CountableItem.id(CountableItem.Type.hc)); }
+		}
+
+		public bool IsWeapon(string itemId)
+		{
+			return _reference.Get<PlayerWeaponRef>(itemId) != null;
+		}
 
 		public bool IsMissionRequirementsMet(string missionId)
 		{
@@ -38,12 +48,24 @@ namespace Zenmetor.ContractKiller3
 			return left > TimeSpan.Zero ? left : TimeSpan.Zero;
 		}
 
-		public bool IsMissionLockedByTimer(string missionId, DateTime utcNow) => GetCooldownLeft(missionId, utcNow) > TimeSpan.Zero;
+		public bool IsMissionLockedByTimer(string missionId, DateTime utcNow)
+		{
+			return GetCooldownLeft(missionId, utcNow) > TimeSpan.Zero;
+		}
 
-		public bool CanBeGranted(string itemId) => !gameState.Inventory.HasWeapon(itemId);
+		public bool CanBeGranted(string itemId)
+		{
+			return !gameState.Inventory.HasWeapon(itemId);
+		}
 
-		public bool CanBeAdded(string itemId) => !gameState.Inventory.HasItem(itemId);
+		public bool CanBeAdded(string itemId)
+		{
+			return !gameState.Inventory.HasItem(itemId);
+		}
 
-		public bool CanItemBeEquipped(string itemId) => IsWeapon(itemId) && gameState.Inventory.HasWeapon(itemId) && !gameState.Inventory.IsItemEquipped(itemId);
+		public bool CanItemBeEquipped(string itemId)
+		{
+			return IsWeapon(itemId) && gameState.Inventory.HasWeapon(itemId) && !gameState.Inventory.IsItemEquipped(itemId);
+		}
 	}
 }

@@ -9,7 +9,10 @@ namespace Zenmetor.ContractKiller3
 	{
 		public DateTime? Fixed;
 
-		public DateTime UtcNow => Fixed ?? DateTime.UtcNow;
+		public DateTime UtcNow
+		{
+			get { return Fixed.HasValue ? Fixed.Value : DateTime.UtcNow; }
+		}
 	}
 
 	public class StaticData
@@ -20,17 +23,26 @@ namespace Zenmetor.ContractKiller3
 
 	public class OffersManager
 	{
-		public void TryShowLimitedTimeOfferPopup() => Env.play.TryToShowOffer("limited_offer");
+		public void TryShowLimitedTimeOfferPopup()
+		{
+			Env.play.TryToShowOffer("limited_offer");
+		}
 	}
 
 	public class NotificationsManager
 	{
-		public void TryShowEnableAnyNotificationsPopup() => Env.play.TryToShowOffer("notifications");
+		public void TryShowEnableAnyNotificationsPopup()
+		{
+			Env.play.TryToShowOffer("notifications");
+		}
 	}
 
 	public class EventsManager
 	{
-		public void TryShowNewVIPEventPopup() => Env.play.TryToShowOffer("vip_event");
+		public void TryShowNewVIPEventPopup()
+		{
+			Env.play.TryToShowOffer("vip_event");
+		}
 	}
 
 	public class PlayerProfile
@@ -54,7 +66,8 @@ namespace Zenmetor.ContractKiller3
 
 		public float GetParameter(string parameterId)
 		{
-			weapon.parameters.TryGetValue(parameterId, out float value);
+			float value;
+			weapon.parameters.TryGetValue(parameterId, out value);
 			return value + upgrades.Where(u => u.parameter == parameterId).Sum(u => u.value);
 		}
 	}
@@ -63,7 +76,7 @@ namespace Zenmetor.ContractKiller3
 	{
 		public static List<T> GetUpgradesRef<T>(Reference reference, List<string> upgrades, string itemId) where T : BaseRef
 		{
-			return upgrades.Select(reference.Get<T>).Where(u => u is WeaponUpgradeRef w && w.weapon == itemId).ToList();
+			return upgrades.Select(reference.Get<T>).Where(u => u is WeaponUpgradeRef && (u as WeaponUpgradeRef).weapon == itemId).ToList();
 		}
 	}
 

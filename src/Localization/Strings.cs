@@ -14,7 +14,8 @@ namespace Zenmetor.Localization
 
 		public static string GetString(string id)
 		{
-			return id != null && _table.TryGetValue(id, out string text) ? text : id;
+			string text;
+			return id != null && _table.TryGetValue(id, out text) ? text : id;
 		}
 
 		public static string GetStringFormat(string id, params object[] args)

@@ -43,7 +43,8 @@ namespace Zenmetor.ContractKiller3.Model
 
 		public T Get<T>(string id) where T : BaseRef
 		{
-			return id != null && _byId.TryGetValue(id, out BaseRef r) ? r as T : null;
+			BaseRef r;
+			return id != null && _byId.TryGetValue(id, out r) ? r as T : null;
 		}
 
 		public List<T> GetAll<T>() where T : BaseRef
@@ -56,7 +57,8 @@ namespace Zenmetor.ContractKiller3.Model
 	{
 		public static float GetFloat(Reference reference, string id)
 		{
-			return reference.config.TryGetValue(id, out float v) ? v : 0f;
+			float v;
+			return reference.config.TryGetValue(id, out v) ? v : 0f;
 		}
 	}
 }

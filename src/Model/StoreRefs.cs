@@ -10,7 +10,10 @@ namespace Zenmetor.ContractKiller3.Model
 			hc
 		}
 
-		public static string id(Type type) => type.ToString();
+		public static string id(Type type)
+		{
+			return type.ToString();
+		}
 	}
 
 	public class StoreItemRef : BaseRef
@@ -24,13 +27,40 @@ namespace Zenmetor.ContractKiller3.Model
 		public bool hidden;
 		public bool redirect_enabled;
 
-		public string Get_item_id() => item;
-		public string Get_category_id() => category;
-		public string Get_lid() => lid;
-		public int Get_amount() => amount;
-		public bool Get_hidden() => hidden;
-		public bool Get_redirect_enabled() => redirect_enabled;
-		public int GetPrice(CountableItem.Type currency) => currency == CountableItem.Type.sc ? sc : hc;
+		public string Get_item_id()
+		{
+			return item;
+		}
+
+		public string Get_category_id()
+		{
+			return category;
+		}
+
+		public string Get_lid()
+		{
+			return lid;
+		}
+
+		public int Get_amount()
+		{
+			return amount;
+		}
+
+		public bool Get_hidden()
+		{
+			return hidden;
+		}
+
+		public bool Get_redirect_enabled()
+		{
+			return redirect_enabled;
+		}
+
+		public int GetPrice(CountableItem.Type currency)
+		{
+			return currency == CountableItem.Type.sc ? sc : hc;
+		}
 	}
 
 	public class MysteryBoxItemRef
@@ -59,12 +89,39 @@ namespace Zenmetor.ContractKiller3.Model
 		public bool hidden_if_donator;
 		public float default_price;
 
-		public string Get_product_id() => product_id;
-		public string Get_store_item_id() => store_item;
-		public string Get_most_popular_text_lid() => most_popular;
-		public float Get_sale_ratio() => sale_ratio;
-		public float Get_bonus_percent() => bonus_percent;
-		public bool Get_hidden_if_donator() => hidden_if_donator;
-		public float Get_default_price() => default_price;
+		public string Get_product_id()
+		{
+			return product_id;
+		}
+
+		public string Get_store_item_id()
+		{
+			return store_item;
+		}
+
+		public string Get_most_popular_text_lid()
+		{
+			return most_popular;
+		}
+
+		public float Get_sale_ratio()
+		{
+			return sale_ratio;
+		}
+
+		public float Get_bonus_percent()
+		{
+			return bonus_percent;
+		}
+
+		public bool Get_hidden_if_donator()
+		{
+			return hidden_if_donator;
+		}
+
+		public float Get_default_price()
+		{
+			return default_price;
+		}
 	}
 }

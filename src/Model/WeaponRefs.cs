@@ -24,7 +24,10 @@ namespace Zenmetor.ContractKiller3.Model
 			max_charges
 		}
 
-		public static string id(Type type) => type.ToString();
+		public static string id(Type type)
+		{
+			return type.ToString();
+		}
 	}
 
 	public class EntityRef : BaseRef

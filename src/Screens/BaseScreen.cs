@@ -5,13 +5,25 @@ namespace Zenmetor.ContractKiller3
 {
 	public abstract class BaseScreen : MonoBehaviour
 	{
-		public virtual string TopPanelTitle => null;
+		public virtual string TopPanelTitle
+		{
+			get { return null; }
+		}
 
-		public virtual BottomBoard.Category BottomBoardCategory => BottomBoard.Category.None;
+		public virtual BottomBoard.Category BottomBoardCategory
+		{
+			get { return BottomBoard.Category.None; }
+		}
 
-		public virtual Action Play => null;
+		public virtual Action Play
+		{
+			get { return null; }
+		}
 
-		public virtual bool IsCached() => false;
+		public virtual bool IsCached()
+		{
+			return false;
+		}
 
 		protected virtual void OnActivate()
 		{
@@ -21,7 +33,10 @@ namespace Zenmetor.ContractKiller3
 		{
 		}
 
-		public virtual string GetScreenName() => GetType().Name;
+		public virtual string GetScreenName()
+		{
+			return GetType().Name;
+		}
 
 		internal void Toggle(bool active)
 		{

@@ -20,8 +20,18 @@ namespace Zenmetor.ContractKiller3
 			PlayButton.gameObject.SetActive(screen.Play != null);
 		}
 
-		public void SetPlayButtonLock(bool locked) => PlayButton.enabled = !locked;
+		public void SetPlayButtonLock(bool locked)
+		{
+			PlayButton.enabled = !locked;
+		}
 
-		public void OnPlay() => ScreensManager.Instance.Current.Play?.Invoke();
+		public void OnPlay()
+		{
+			System.Action play = ScreensManager.Instance.Current.Play;
+			if (play != null)
+			{
+				play();
+			}
+		}
 	}
 }

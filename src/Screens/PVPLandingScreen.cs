@@ -2,10 +2,19 @@ namespace Zenmetor.ContractKiller3
 {
 	public class PVPLandingScreen : BaseScreen
 	{
-		public override string TopPanelTitle => "LID_PVP_SCREEN_TITLE";
+		public override string TopPanelTitle
+		{
+			get { return "LID_PVP_SCREEN_TITLE"; }
+		}
 
-		public override BottomBoard.Category BottomBoardCategory => BottomBoard.Category.PVP;
+		public override BottomBoard.Category BottomBoardCategory
+		{
+			get { return BottomBoard.Category.PVP; }
+		}
 
-		protected override void OnActivate() => PVECampaignScreen.LastTimeSidePanelWasShown = false;
+		protected override void OnActivate()
+		{
+			PVECampaignScreen.LastTimeSidePanelWasShown = false;
+		}
 	}
 }

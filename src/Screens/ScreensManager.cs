@@ -15,7 +15,10 @@ namespace Zenmetor.ContractKiller3
 
 		public BaseScreen Current { get; private set; }
 
-		private void Awake() => Instance = this;
+		private void Awake()
+		{
+			Instance = this;
+		}
 
 		public void SwitchTo<T>(Action<BaseScreen> onInit = null) where T : BaseScreen
 		{
@@ -40,7 +43,10 @@ namespace Zenmetor.ContractKiller3
 			TopBoard.SetBackAction(null);
 			BottomBoard.Init(screen);
 			screen.Toggle(true);
-			onInit?.Invoke(screen);
+			if (onInit != null)
+			{
+				onInit(screen);
+			}
 		}
 	}
 }

@@ -1,6 +1,6 @@
 using System;
-using UnityEngine;
 using Zenmetor.Localization;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
@@ -11,7 +11,10 @@ namespace Zenmetor.ContractKiller3
 
 		private Action _backAction;
 
-		public void SetTitle(string lid) => Title.text = Strings.GetString(lid);
+		public void SetTitle(string lid)
+		{
+			Title.text = Strings.GetString(lid);
+		}
 
 		public void SetBackAction(Action backAction)
 		{
@@ -19,6 +22,12 @@ namespace Zenmetor.ContractKiller3
 			BackButton.SetActive(backAction != null);
 		}
 
-		public void OnBack() => _backAction?.Invoke();
+		public void OnBack()
+		{
+			if (_backAction != null)
+			{
+				_backAction();
+			}
+		}
 	}
 }

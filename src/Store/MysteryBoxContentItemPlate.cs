@@ -18,7 +18,7 @@ namespace Zenmetor.ContractKiller3
 
 		public static MysteryBoxContentItemPlate Create()
 		{
-			return Utils.LoadAndInstantiate(MysteryBoxContentItemPlateView.Path).GetComponent<MysteryBoxContentItemPlate>();
+			return Utils.LoadAndInstantiate(MysteryBoxContentItemPlateView.RESOURCE_PATH).GetComponent<MysteryBoxContentItemPlate>();
 		}
 
 		public void Init(StoreItemRef item, bool first)

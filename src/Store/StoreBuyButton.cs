@@ -16,7 +16,7 @@ namespace Zenmetor.ContractKiller3
 
 		public static StoreBuyButton Create()
 		{
-			return Utils.LoadAndInstantiate(StoreBuyButtonView.Path).GetComponent<StoreBuyButton>();
+			return Utils.LoadAndInstantiate(StoreBuyButtonView.RESOURCE_PATH).GetComponent<StoreBuyButton>();
 		}
 
 		public void Init(CountableItem.Type currency, int price, Action<CountableItem.Type, int> onBuy)
@@ -39,6 +39,9 @@ namespace Zenmetor.ContractKiller3
 			Collider.enabled = enabled;
 		}
 
-		public void OnClick() => _onBuy(_currency, _price);
+		public void OnClick()
+		{
+			_onBuy(_currency, _price);
+		}
 	}
 }

@@ -17,11 +17,18 @@ namespace Zenmetor.ContractKiller3
 		public void Select(string itemId)
 		{
 			Reference reference = Env.play.reference;
-			StoreItemRef item = reference.Get<StoreItemRef>(itemId)
-				?? reference.GetAll<StoreItemRef>().Find(s => s.Get_item_id() == itemId && s.Get_category_id() == _categoryId);
+			StoreItemRef item = reference.Get<StoreItemRef>(itemId);
+			if (item == null)
+			{
+				item = reference.GetAll<StoreItemRef>().Find(s => s.Get_item_id() == itemId && s.Get_category_id() == _categoryId);
+			}
 			ScreensManager.Instance.TopBoard.SetTitle(item.lid);
 			Contents.ForEach(c => c.Deactivate());
-			Contents.Find(c => c.IsForStoreItem(item))?.Activate(item);
+			StoreScreenContent content = Contents.Find(c => c.IsForStoreItem(item));
+			if (content != null)
+			{
+				content.Activate(item);
+			}
 		}
 
 		protected override void OnDeactivate()

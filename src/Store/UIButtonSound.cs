@@ -1,5 +1,5 @@
-using UnityEngine;
 using Zenmetor.SoundManager;
+using UnityEngine;
 
 public class UIButtonSound : MonoBehaviour
 {

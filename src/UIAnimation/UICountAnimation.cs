@@ -6,7 +6,7 @@ namespace Zenmetor.UIAnimation
 {
 	public class UICountAnimation : MonoBehaviour
 	{
-		private const float Duration = 0.5f;
+		private const float DURATION = 0.5f;
 
 		private Func<int, string> _format;
 		private int _from;
@@ -26,9 +26,9 @@ namespace Zenmetor.UIAnimation
 		private void Update()
 		{
 			_time += Time.deltaTime;
-			_current = _time >= Duration ? _to : (int)Mathf.Lerp(_from, _to, _time / Duration);
+			_current = _time >= DURATION ? _to : (int)Mathf.Lerp(_from, _to, _time / DURATION);
 			GetComponent<LabelLocalization>().nonLocalizedText = _format(_current);
-			enabled = _time < Duration;
+			enabled = _time < DURATION;
 		}
 	}
 }

@@ -6,12 +6,18 @@ namespace Zenmetor.ContractKiller3
 	{
 		public static void InvokeEvent(Action action)
 		{
-			action?.Invoke();
+			if (action != null)
+			{
+				action();
+			}
 		}
 
 		public static void InvokeEvent<T>(Action<T> action, T arg)
 		{
-			action?.Invoke(arg);
+			if (action != null)
+			{
+				action(arg);
+			}
 		}
 	}
 }

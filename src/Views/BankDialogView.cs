@@ -5,7 +5,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class BankDialogView
 	{
-		public const string Path = "GUI/Common/Prefabs/BankDialog";
+		public const string RESOURCE_PATH = "GUI/Common/Prefabs/BankDialog";
 
 		public static GameObject Build()
 		{
@@ -27,7 +27,7 @@ namespace Zenmetor.ContractKiller3
 			bar.onChange.Add(dialog.OnScrollValueChange);
 			dialog.ScrollView.horizontalScrollBar = bar;
 			dialog.DotsControl = Views.Child(t, "DotsControl", 0f, -190f).AddComponent<ProgressDotsControl>();
-			dialog.DotsControl.DotPath = BankDotView.Path;
+			dialog.DotsControl.DotPath = BankDotView.RESOURCE_PATH;
 			dialog.DotsControl.Offset = 30;
 			dialog.DotsAmount = 3;
 			dialog.WatchVideoButton = Views.Child(t, "WatchVideoButton", -250f, -250f);

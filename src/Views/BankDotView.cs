@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class BankDotView
 	{
-		public const string Path = "GUI/Common/Prefabs/BankDot";
+		public const string RESOURCE_PATH = "GUI/Common/Prefabs/BankDot";
 
 		public static GameObject Build()
 		{

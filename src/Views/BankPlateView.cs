@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class BankPlateView
 	{
-		public const string Path = "GUI/Common/Prefabs/BankPlate";
+		public const string RESOURCE_PATH = "GUI/Common/Prefabs/BankPlate";
 
 		public static GameObject Build()
 		{

@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class CampaignSidePanelView
 	{
-		public const string Path = "GUI/Campaign/Prefabs/";
+		public const string RESOURCE_PATH = "GUI/Campaign/Prefabs/";
 
 		public static GameObject Build<T>() where T : CampaignScreenSidePanel
 		{

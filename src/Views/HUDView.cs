@@ -1,12 +1,12 @@
 using NGUIControlsLibrary;
-using UnityEngine;
 using Zenmetor.ContractKiller3.HUD;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
 	public static class HUDView
 	{
-		public const string Path = "GUI/HUD/Prefabs/HUD";
+		public const string RESOURCE_PATH = "GUI/HUD/Prefabs/HUD";
 
 		/// <summary>
 		/// Built inactive, to be placed under the UI root (which the plates look for on Awake) first.
@@ -22,7 +22,7 @@ namespace Zenmetor.ContractKiller3
 			indicator.BarWidth = 200;
 			indicator.Spacing = 4;
 			indicator.ProgressControl = Views.Child(bar.transform, "Charges").AddComponent<ProgressDotsControl>();
-			indicator.ProgressControl.DotPath = WeaponChargePieceView.Path;
+			indicator.ProgressControl.DotPath = WeaponChargePieceView.RESOURCE_PATH;
 			indicator.Label = Views.Label(bar.transform, "ChargeCount", 130f).gameObject.AddComponent<LabelLocalization>();
 			GameObject zoom = Views.Child(t, "ZoomButton", 400f, -100f);
 			zoom.AddComponent<ZoomButtonController>();

@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class MissionNodePlateView
 	{
-		public const string Path = "GUI/Campaign/Prefabs/MissionNodePlate";
+		public const string RESOURCE_PATH = "GUI/Campaign/Prefabs/MissionNodePlate";
 
 		public static GameObject Build()
 		{

@@ -1,11 +1,10 @@
 using UnityEngine;
-using static Zenmetor.ContractKiller3.Views;
 
 namespace Zenmetor.ContractKiller3
 {
 	public static class MysteryBoxContentItemPlateView
 	{
-		public const string Path = "GUI/Store/Prefabs/MysteryBoxContentItemPlate";
+		public const string RESOURCE_PATH = "GUI/Store/Prefabs/MysteryBoxContentItemPlate";
 
 		public static GameObject Build()
 		{
@@ -13,8 +12,8 @@ namespace Zenmetor.ContractKiller3
 			MysteryBoxContentItemPlate plate = root.AddComponent<MysteryBoxContentItemPlate>();
 			plate.Widget = root.AddComponent<UISprite>();
 			plate.Widget.width = 180;
-			plate.Icon = Child(root.transform, "Icon").AddComponent<UISprite>();
-			plate.Label = Label(root.transform, "Label");
+			plate.Icon = Views.Child(root.transform, "Icon").AddComponent<UISprite>();
+			plate.Label = Views.Label(root.transform, "Label");
 			plate.Label.width = 180;
 			return root;
 		}

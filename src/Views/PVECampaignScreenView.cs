@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class PVECampaignScreenView
 	{
-		public const string Path = "GUI/Screens/PVECampaignScreen";
+		public const string RESOURCE_PATH = "GUI/Screens/PVECampaignScreen";
 
 		public static GameObject Build()
 		{
@@ -18,7 +18,7 @@ namespace Zenmetor.ContractKiller3
 			screen.CampaignMap.Collider = screen.CampaignMap.gameObject.AddComponent<BoxCollider>();
 			screen.CampaignMap.Collider.size = new Vector3(1400f, 900f, 0f);
 			screen.CampaignSelection = Views.Child(scroll.transform, "CampaignSelection").AddComponent<CampaignSelection>();
-			screen.PlatePrefab = Resources.Load<GameObject>(MissionNodePlateView.Path);
+			screen.PlatePrefab = Resources.Load<GameObject>(MissionNodePlateView.RESOURCE_PATH);
 			screen.ChapterSelectionPanel = Views.Child(t, "ChapterSelectionPanel").AddComponent<ChapterSelectionPanel>();
 			screen.ChapterInfoOverlayPlate = Views.Child(t, "ChapterInfoOverlayPlate").AddComponent<ChapterInfoOverlayPlate>();
 			screen.ChapterInfoOverlayPlate.Label = screen.ChapterInfoOverlayPlate.gameObject.AddComponent<UILabel>();

@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class PVPLandingScreenView
 	{
-		public const string Path = "GUI/Screens/PVPLandingScreen";
+		public const string RESOURCE_PATH = "GUI/Screens/PVPLandingScreen";
 
 		public static GameObject Build()
 		{

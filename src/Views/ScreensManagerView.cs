@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class ScreensManagerView
 	{
-		public const string Path = "GUI/Common/Prefabs/ScreensManager";
+		public const string RESOURCE_PATH = "GUI/Common/Prefabs/ScreensManager";
 
 		public static GameObject Build()
 		{

@@ -5,7 +5,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class StandardDialogView
 	{
-		public const string Path = StandardDialog.RESOURCE_PATH;
+		public const string RESOURCE_PATH = StandardDialog.RESOURCE_PATH;
 
 		public static GameObject Build()
 		{

@@ -1,18 +1,17 @@
 using UnityEngine;
-using static Zenmetor.ContractKiller3.Views;
 
 namespace Zenmetor.ContractKiller3
 {
 	public static class StoreBuyButtonView
 	{
-		public const string Path = "GUI/Store/Prefabs/StoreBuyButton";
+		public const string RESOURCE_PATH = "GUI/Store/Prefabs/StoreBuyButton";
 
 		public static GameObject Build()
 		{
 			GameObject root = new GameObject("StoreBuyButton");
 			StoreBuyButton button = root.AddComponent<StoreBuyButton>();
 			button.Collider = root.AddComponent<BoxCollider>();
-			button.Label = Child(root.transform, "BuyButton").AddComponent<UILabel>();
+			button.Label = Views.Child(root.transform, "BuyButton").AddComponent<UILabel>();
 			return root;
 		}
 	}

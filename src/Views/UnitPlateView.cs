@@ -1,11 +1,11 @@
-using UnityEngine;
 using Zenmetor.ContractKiller3.HUD;
+using UnityEngine;
 
 namespace Zenmetor.ContractKiller3
 {
 	public static class UnitPlateView
 	{
-		public const string Path = "GUI/HUD/Prefabs/UnitPlate";
+		public const string RESOURCE_PATH = "GUI/HUD/Prefabs/UnitPlate";
 
 		public static GameObject Build()
 		{

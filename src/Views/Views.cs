@@ -6,24 +6,24 @@ namespace Zenmetor.ContractKiller3
 	{
 		public static void RegisterAll()
 		{
-			Resources.Register(ScreensManagerView.Path, ScreensManagerView.Build);
-			Resources.Register(PVECampaignScreenView.Path, PVECampaignScreenView.Build);
-			Resources.Register(PVPLandingScreenView.Path, PVPLandingScreenView.Build);
-			Resources.Register(MissionNodePlateView.Path, MissionNodePlateView.Build);
-			Resources.Register(CampaignSidePanelView.Path + "CampaignScreenSidePanelBriefing", CampaignSidePanelView.Build<CampaignScreenSidePanelBriefing>);
-			Resources.Register(CampaignSidePanelView.Path + "CampaignScreenSidePanelTimer", CampaignSidePanelView.Build<CampaignScreenSidePanelTimer>);
-			Resources.Register(CampaignSidePanelView.Path + "CampaignScreenSidePanelWeaponLock", CampaignSidePanelView.Build<CampaignScreenSidePanelWeaponLock>);
-			Resources.Register(StoreScreenView.Path, StoreScreenView.Build);
-			Resources.Register(StoreBuyButtonView.Path, StoreBuyButtonView.Build);
-			Resources.Register(MysteryBoxContentItemPlateView.Path, MysteryBoxContentItemPlateView.Build);
-			Resources.Register(UpgradesScreenView.Path, UpgradesScreenView.Build);
-			Resources.Register(BankDialogView.Path, BankDialogView.Build);
-			Resources.Register(BankPlateView.Path, BankPlateView.Build);
-			Resources.Register(BankDotView.Path, BankDotView.Build);
-			Resources.Register(StandardDialogView.Path, StandardDialogView.Build);
-			Resources.Register(HUDView.Path, HUDView.Build);
-			Resources.Register(UnitPlateView.Path, UnitPlateView.Build);
-			Resources.Register(WeaponChargePieceView.Path, WeaponChargePieceView.Build);
+			Resources.Register(ScreensManagerView.RESOURCE_PATH, ScreensManagerView.Build);
+			Resources.Register(PVECampaignScreenView.RESOURCE_PATH, PVECampaignScreenView.Build);
+			Resources.Register(PVPLandingScreenView.RESOURCE_PATH, PVPLandingScreenView.Build);
+			Resources.Register(MissionNodePlateView.RESOURCE_PATH, MissionNodePlateView.Build);
+			Resources.Register(CampaignSidePanelView.RESOURCE_PATH + "CampaignScreenSidePanelBriefing", CampaignSidePanelView.Build<CampaignScreenSidePanelBriefing>);
+			Resources.Register(CampaignSidePanelView.RESOURCE_PATH + "CampaignScreenSidePanelTimer", CampaignSidePanelView.Build<CampaignScreenSidePanelTimer>);
+			Resources.Register(CampaignSidePanelView.RESOURCE_PATH + "CampaignScreenSidePanelWeaponLock", CampaignSidePanelView.Build<CampaignScreenSidePanelWeaponLock>);
+			Resources.Register(StoreScreenView.RESOURCE_PATH, StoreScreenView.Build);
+			Resources.Register(StoreBuyButtonView.RESOURCE_PATH, StoreBuyButtonView.Build);
+			Resources.Register(MysteryBoxContentItemPlateView.RESOURCE_PATH, MysteryBoxContentItemPlateView.Build);
+			Resources.Register(UpgradesScreenView.RESOURCE_PATH, UpgradesScreenView.Build);
+			Resources.Register(BankDialogView.RESOURCE_PATH, BankDialogView.Build);
+			Resources.Register(BankPlateView.RESOURCE_PATH, BankPlateView.Build);
+			Resources.Register(BankDotView.RESOURCE_PATH, BankDotView.Build);
+			Resources.Register(StandardDialogView.RESOURCE_PATH, StandardDialogView.Build);
+			Resources.Register(HUDView.RESOURCE_PATH, HUDView.Build);
+			Resources.Register(UnitPlateView.RESOURCE_PATH, UnitPlateView.Build);
+			Resources.Register(WeaponChargePieceView.RESOURCE_PATH, WeaponChargePieceView.Build);
 		}
 
 		internal static GameObject Child(Transform parent, string name, float x = 0f, float y = 0f)
@@ -34,6 +34,9 @@ namespace Zenmetor.ContractKiller3
 			return go;
 		}
 
-		internal static UILabel Label(Transform parent, string name, float x = 0f, float y = 0f) => Child(parent, name, x, y).AddComponent<UILabel>();
+		internal static UILabel Label(Transform parent, string name, float x = 0f, float y = 0f)
+		{
+			return Child(parent, name, x, y).AddComponent<UILabel>();
+		}
 	}
 }

@@ -4,7 +4,7 @@ namespace Zenmetor.ContractKiller3
 {
 	public static class WeaponChargePieceView
 	{
-		public const string Path = "GUI/HUD/Prefabs/WeaponChargePiece";
+		public const string RESOURCE_PATH = "GUI/HUD/Prefabs/WeaponChargePiece";
 
 		public static GameObject Build()
 		{

@@ -3,6 +3,13 @@ using UnityEngine;
 
 public class RealTime : MonoBehaviour
 {
-	public static float time => Time.time;
-	public static float deltaTime => Time.deltaTime;
+	public static float time
+	{
+		get { return Time.time; }
+	}
+
+	public static float deltaTime
+	{
+		get { return Time.deltaTime; }
+	}
 }

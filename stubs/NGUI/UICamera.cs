@@ -6,9 +6,18 @@ public class UICamera : MonoBehaviour
 {
 	public static List<UICamera> list = new List<UICamera>();
 
-	public Camera cachedCamera => GetComponent<Camera>();
+	public Camera cachedCamera
+	{
+		get { return GetComponent<Camera>(); }
+	}
 
-	private void Awake() => list.Add(this);
+	private void Awake()
+	{
+		list.Add(this);
+	}
 
-	private void OnDestroy() => list.Remove(this);
+	private void OnDestroy()
+	{
+		list.Remove(this);
+	}
 }

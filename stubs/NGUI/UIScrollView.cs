@@ -6,7 +6,10 @@ public class UIScrollView : MonoBehaviour
 	public UIProgressBar horizontalScrollBar;
 	public Vector3 currentMomentum;
 
-	public UIPanel panel => GetComponent<UIPanel>();
+	public UIPanel panel
+	{
+		get { return GetComponent<UIPanel>(); }
+	}
 
 	public void MoveRelative(Vector3 relative)
 	{

@@ -5,16 +5,28 @@ namespace Zenmetor.ContractKiller3
 {
 	public class PlayHavenManager
 	{
-		public void BankLaunch() => Console.WriteLine("playhaven: bank launch");
+		public void BankLaunch()
+		{
+			Console.WriteLine("playhaven: bank launch");
+		}
 
-		public void BankClose() => Console.WriteLine("playhaven: bank close");
+		public void BankClose()
+		{
+			Console.WriteLine("playhaven: bank close");
+		}
 	}
 
 	public class VideoAdsManager
 	{
-		public void Open() => Console.WriteLine("video ad opened");
+		public void Open()
+		{
+			Console.WriteLine("video ad opened");
+		}
 
-		public bool IsVideosAvailable() => false;
+		public bool IsVideosAvailable()
+		{
+			return false;
+		}
 	}
 }
 
@@ -22,5 +34,8 @@ public class AAds_Wrapper
 {
 	public static AAds_Wrapper Instance { get; } = new AAds_Wrapper();
 
-	public void LaunchFreeCredits() => Console.WriteLine("offer wall opened");
+	public void LaunchFreeCredits()
+	{
+		Console.WriteLine("offer wall opened");
+	}
 }

@@ -9,10 +9,19 @@ namespace Analytics
 
 	public class Kontagent
 	{
-		public void IAPS__ADD_CURRENCY_BTN_CLICKED(IAPContext context) => Report("IAPS__ADD_CURRENCY_BTN_CLICKED");
+		public void IAPS__ADD_CURRENCY_BTN_CLICKED(IAPContext context)
+		{
+			Report("IAPS__ADD_CURRENCY_BTN_CLICKED");
+		}
 
-		public void NAV__NAVIGATION(string screenName) => Report("NAV__NAVIGATION " + screenName);
+		public void NAV__NAVIGATION(string screenName)
+		{
+			Report("NAV__NAVIGATION " + screenName);
+		}
 
-		private void Report(string e) => Console.WriteLine("analytics: " + e);
+		private void Report(string e)
+		{
+			Console.WriteLine("analytics: " + e);
+		}
 	}
 }

@@ -17,11 +17,15 @@ namespace DLC
 
 		public static Status GetStatus(string bundleId)
 		{
-			Status status = _statuses.TryGetValue(bundleId, out Status s) ? s : Status.UpToDate;
+			Status s;
+			Status status = _statuses.TryGetValue(bundleId, out s) ? s : Status.UpToDate;
 			Console.WriteLine("asset bundle " + bundleId + ": " + status);
 			return status;
 		}
 
-		public static void SetStatus(string bundleId, Status status) => _statuses[bundleId] = status;
+		public static void SetStatus(string bundleId, Status status)
+		{
+			_statuses[bundleId] = status;
+		}
 	}
 }

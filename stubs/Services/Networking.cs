@@ -19,7 +19,10 @@ namespace Zenmetor.Platform
 			Application.internetReachability = online ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
 			InternetConnectionStatus status = online ? InternetConnectionStatus.ReachableViaWiFi : InternetConnectionStatus.NotReachable;
 			Console.WriteLine("connection: " + status);
-			onConnectionStatusChanged?.Invoke(status);
+			if (onConnectionStatusChanged != null)
+			{
+				onConnectionStatusChanged(status);
+			}
 		}
 	}
 }

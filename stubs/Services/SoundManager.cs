@@ -23,7 +23,10 @@ namespace Zenmetor.SoundManager
 			}
 		}
 
-		public ISoundEffect GetEffect(string id) => new Effect { Id = id };
+		public ISoundEffect GetEffect(string id)
+		{
+			return new Effect { Id = id };
+		}
 
 		private class Effect : ISoundEffect
 		{

@@ -11,7 +11,10 @@ namespace UnityEngine
 		public float aspect = 1.5f;
 		public int cullingMask = -1;
 
-		public static Camera[] allCameras => Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray();
+		public static Camera[] allCameras
+		{
+			get { return Object.FindObjectsOfType<Camera>().Where(c => c.enabled).ToArray(); }
+		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{

@@ -9,9 +9,20 @@ namespace UnityEngine
 		internal GameObject _gameObject;
 		internal bool _awoken;
 
-		public GameObject gameObject => _gameObject;
-		public Transform transform => _gameObject.transform;
-		internal override bool IsDead => _destroyed || _gameObject._destroyed;
+		public GameObject gameObject
+		{
+			get { return _gameObject; }
+		}
+
+		public Transform transform
+		{
+			get { return _gameObject.transform; }
+		}
+
+		internal override bool IsDead
+		{
+			get { return _destroyed || _gameObject._destroyed; }
+		}
 
 		public override string name
 		{
@@ -19,10 +30,25 @@ namespace UnityEngine
 			set { _gameObject.name = value; }
 		}
 
-		public T GetComponent<T>() => _gameObject.GetComponent<T>();
-		public T[] GetComponents<T>() => _gameObject.GetComponents<T>();
-		public T GetComponentInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentInChildren<T>(includeInactive);
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => _gameObject.GetComponentsInChildren<T>(includeInactive);
+		public T GetComponent<T>()
+		{
+			return _gameObject.GetComponent<T>();
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return _gameObject.GetComponents<T>();
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive = false)
+		{
+			return _gameObject.GetComponentInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		{
+			return _gameObject.GetComponentsInChildren<T>(includeInactive);
+		}
 
 		public T GetComponentInParent<T>()
 		{
@@ -35,7 +61,10 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 
-		public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
+		public bool isActiveAndEnabled
+		{
+			get { return enabled && gameObject.activeInHierarchy; }
+		}
 	}
 
 	public class MonoBehaviour : Behaviour

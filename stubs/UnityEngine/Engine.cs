@@ -166,7 +166,10 @@ namespace UnityEngine
 			}
 			try
 			{
-				method?.Invoke(component, null);
+				if (method != null)
+				{
+					method.Invoke(component, null);
+				}
 			}
 			catch (TargetInvocationException e)
 			{

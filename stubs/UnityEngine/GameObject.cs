@@ -14,7 +14,10 @@ namespace UnityEngine
 
 		public Transform transform { get; private set; }
 
-		public GameObject gameObject => this;
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
 
 		public GameObject(string name = "GameObject")
 		{
@@ -31,8 +34,15 @@ namespace UnityEngine
 			_build = build;
 		}
 
-		public bool activeSelf => _active;
-		public bool activeInHierarchy => _active && !_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		public bool activeSelf
+		{
+			get { return _active; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get { return _active && !_destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+		}
 
 		public void SetActive(bool value)
 		{
@@ -120,6 +130,9 @@ namespace UnityEngine
 			}
 		}
 
-		public static GameObject Find(string name) => Engine.Objects.Find(go => go.name == name && go.activeInHierarchy);
+		public static GameObject Find(string name)
+		{
+			return Engine.Objects.Find(go => go.name == name && go.activeInHierarchy);
+		}
 	}
 }

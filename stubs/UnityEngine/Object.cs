@@ -14,9 +14,15 @@ namespace UnityEngine
 			set { _name = value; }
 		}
 
-		internal virtual bool IsDead => _destroyed;
+		internal virtual bool IsDead
+		{
+			get { return _destroyed; }
+		}
 
-		public static Object Instantiate(Object original) => Instantiate<Object>(original);
+		public static Object Instantiate(Object original)
+		{
+			return Instantiate<Object>(original);
+		}
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
@@ -86,8 +92,19 @@ namespace UnityEngine
 			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
 		}
 
-		public static bool operator !=(Object a, Object b) => !(a == b);
-		public override bool Equals(object other) => ReferenceEquals(this, other);
-		public override int GetHashCode() => base.GetHashCode();
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other)
+		{
+			return ReferenceEquals(this, other);
+		}
+
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
 	}
 }

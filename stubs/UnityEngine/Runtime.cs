@@ -13,8 +13,15 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message);
-		public static void LogError(object message) => Console.WriteLine("Error: " + message);
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.WriteLine("Error: " + message);
+		}
 	}
 
 	public enum NetworkReachability
@@ -32,7 +39,10 @@ namespace UnityEngine
 	{
 		private static readonly string[] Names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "HUD" };
 
-		public static int NameToLayer(string layerName) => Array.IndexOf(Names, layerName);
+		public static int NameToLayer(string layerName)
+		{
+			return Array.IndexOf(Names, layerName);
+		}
 	}
 
 	public static class Resources
@@ -51,6 +61,9 @@ namespace UnityEngine
 			return _views.TryGetValue(path, out view) ? view : null;
 		}
 
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
+		public static T Load<T>(string path) where T : Object
+		{
+			return Load(path) as T;
+		}
 	}
 }

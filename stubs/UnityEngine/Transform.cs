@@ -52,10 +52,24 @@ namespace UnityEngine
 			set { localPosition = _parent == null ? value : Vector3.Divide(value - _parent.position, _parent.lossyScale); }
 		}
 
-		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
+		public Vector3 lossyScale
+		{
+			get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
+		}
 
-		public int childCount => _children.Count;
-		public Transform GetChild(int index) => _children[index];
-		public IEnumerator GetEnumerator() => _children.ToArray().GetEnumerator();
+		public int childCount
+		{
+			get { return _children.Count; }
+		}
+
+		public Transform GetChild(int index)
+		{
+			return _children[index];
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return _children.ToArray().GetEnumerator();
+		}
 	}
 }

@@ -32,10 +32,30 @@ namespace Zenmetor.ContractKiller3.Game.Server
 		public List<string> Equipped = new List<string>();
 		public List<string> Upgrades = new List<string>();
 
-		public int Amount(string id) => Currencies.TryGetValue(id, out int n) ? n : 0;
-		public bool HasWeapon(string weaponId) => Weapons.Contains(weaponId);
-		public bool HasItem(string itemId) => Weapons.Contains(itemId) || Upgrades.Contains(itemId);
-		public bool IsItemEquipped(string itemId) => Equipped.Contains(itemId);
-		public List<string> GetWeaponUpgrades() => Upgrades;
+		public int Amount(string id)
+		{
+			int n;
+			return Currencies.TryGetValue(id, out n) ? n : 0;
+		}
+
+		public bool HasWeapon(string weaponId)
+		{
+			return Weapons.Contains(weaponId);
+		}
+
+		public bool HasItem(string itemId)
+		{
+			return Weapons.Contains(itemId) || Upgrades.Contains(itemId);
+		}
+
+		public bool IsItemEquipped(string itemId)
+		{
+			return Equipped.Contains(itemId);
+		}
+
+		public List<string> GetWeaponUpgrades()
+		{
+			return Upgrades;
+		}
 	}
 }
