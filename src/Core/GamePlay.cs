@@ -228,7 +228,11 @@ namespace Zenmetor.ContractKiller3
 		public void EquipItem(string itemId)
 		{
 			WeaponType type = reference.Get<PlayerWeaponRef>(itemId).type;
-			Inventory.Equipped.RemoveAll(e => reference.Get<PlayerWeaponRef>(e) != null && reference.Get<PlayerWeaponRef>(e).type == type);
+			Inventory.Equipped.RemoveAll(e =>
+			{
+				PlayerWeaponRef equipped = reference.Get<PlayerWeaponRef>(e);
+				return equipped != null && equipped.type == type;
+			});
 			Inventory.Equipped.Add(itemId);
 		}
 	}
