@@ -501,6 +501,7 @@ namespace Zenmetor.ContractKiller3
             IsReorganizing = false;
             Env.events.TryShowNewVIPEventPopup();
             LangUtils.InvokeEvent(_delayedInitAction, this);
+            _delayedInitAction = null;
         }
 
         private MissionNodePlate GetPlate(string missionId)

@@ -232,6 +232,7 @@ namespace Zenmetor.ContractKiller3
 			EquipButton.SetActive(false);
 			EquippedPlate.SetActive(false);
 			LockedPlate.SetActive(false);
+			RedirectButton.SetActive(false);
 			SetUpgradeButtonVisible(false);
 			_buyButtons.ForEach(b => b.SetEnabled(false));
 		}

@@ -5,6 +5,8 @@ namespace Zenmetor.ContractKiller3
 	public class WeaponChargePiece : NGUIControlsLibrary.ProgressDot<UIWidget>
 	{
 		private int _maxWidth;
+		private int _markedWidth;
+		private int _unmarkedWidth;
 
 		/// <summary>
 		/// Scales both sprites to the given width in proportion to the wider one, keeping their
@@ -12,15 +14,17 @@ namespace Zenmetor.ContractKiller3
 		/// </summary>
 		public void SetWidth(int width)
 		{
-			// The reference width is captured once, before any scaling, so repeated calls do not
-			// shrink it.
+			// The reference widths are captured once, before any scaling, so repeated calls do not
+			// shrink them.
 			if (_maxWidth == 0)
 			{
+				_markedWidth = Marked.width;
+				_unmarkedWidth = Unmarked.width;
 				_maxWidth = Mathf.Max(Marked.width, Unmarked.width);
 			}
 
-			Marked.width = Marked.width * width / _maxWidth;
-			Unmarked.width = Unmarked.width * width / _maxWidth;
+			Marked.width = _markedWidth * width / _maxWidth;
+			Unmarked.width = _unmarkedWidth * width / _maxWidth;
 		}
 	}
 }

@@ -41,6 +41,11 @@ public class CampaignTests : TestSetup
 		Assert.True(selected.RecommendedMark.activeSelf);
 		Assert.Equal("Story 1/3", Text("IntelPlate"));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<StandardDialog>());
+		int inits = 0;
+		Run("campaign");
+		screen.Init(s => inits++);
+		Run("frames 200", "campaign", "frames 200");
+		Assert.Equal(1, inits);
 	}
 
 	[Fact]

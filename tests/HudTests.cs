@@ -54,6 +54,8 @@ public class HudTests : TestSetup
 		Assert.Equal("12m", Text("DistanceLabel"));
 		Run("unit bob 0 0 20", "frames 1");
 		Assert.Equal("20m", Text("DistanceLabel"));
+		Run("unit ann 0 0 5", "plate ann marker on", "frames 1");
+		Assert.Equal(2, Count("DistanceLabel"));
 		Run("distance");
 		Assert.False(Shown("DistanceLabel"));
 	}
@@ -69,6 +71,8 @@ public class HudTests : TestSetup
 		GameplayController.PlayerController.PlayerCameraController.Camera.fieldOfView = 30;
 		Run("unit bob 5 0 100", "frames 1");
 		Assert.Equal(0.78f, plate.localScale.x, 3);
+		Run("unit ann 0 0 30", "plate ann name on");
+		UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectsOfType<UnitPlate>().First(p => p.transform != plate).gameObject);
 		Assert.True(Shown("Content"));
 		Run("unit bob 5 0 -5", "frames 1");
 		Assert.False(Shown("Content"));

@@ -55,6 +55,8 @@ namespace Zenmetor.ContractKiller3.HUD
 				return;
 			}
 			_distanceToPlayerBehaviour = _unit.distanceToPlayerBehaviour;
+			_visible = GameMessenger.Get<MessageDistanceToEnemyVisibilityChanged>().Visible;
+			DistanceLabel.gameObject.SetActive(_visible);
 		}
 
 		public void OnDistanceToEnemyVisibilityChanged()
@@ -64,9 +66,7 @@ namespace Zenmetor.ContractKiller3.HUD
 				return;
 			}
 
-			// Each message flips visibility rather than setting it, so the label's state depends
-			// on how many messages have arrived.
-			_visible = !_visible;
+			_visible = GameMessenger.Get<MessageDistanceToEnemyVisibilityChanged>().Visible;
 			DistanceLabel.gameObject.SetActive(_visible);
 		}
 	}

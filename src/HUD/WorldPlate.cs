@@ -15,6 +15,7 @@ namespace Zenmetor.ContractKiller3.HUD
 		/// Shared by every plate; looked up by the first plate to wake.
 		/// </summary>
 		private static Camera _hudCamera = null;
+		private static int _plateCount = 0;
 
 		private float _minDistance;
 		private float _maxDistance;
@@ -31,6 +32,7 @@ namespace Zenmetor.ContractKiller3.HUD
 
 		protected virtual void Awake()
 		{
+			_plateCount++;
 			if (_hudCamera == null)
 			{
 				_hudCamera = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("HUD"));
@@ -80,9 +82,13 @@ namespace Zenmetor.ContractKiller3.HUD
 
 		private void OnDestroy()
 		{
-			// Cleared when any plate is destroyed, so the next plate to wake looks the camera up
-			// again.
-			_hudCamera = null;
+			// Cleared when the last plate is destroyed, so the next plate to wake looks the camera
+			// up again.
+			_plateCount--;
+			if (_plateCount == 0)
+			{
+				_hudCamera = null;
+			}
 		}
 
 		public virtual void Init()

@@ -10,8 +10,11 @@ namespace Zenmetor.ContractKiller3
 			void OnDistanceToEnemyVisibilityChanged();
 		}
 
+		public bool Visible { get; private set; }
+
 		public void Send()
 		{
+			Visible = !Visible;
 			Notify(s => s.OnDistanceToEnemyVisibilityChanged());
 		}
 	}
