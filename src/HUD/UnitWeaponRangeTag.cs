@@ -55,8 +55,7 @@ namespace Zenmetor.ContractKiller3.HUD
 				return;
 			}
 			_distanceToPlayerBehaviour = _unit.distanceToPlayerBehaviour;
-			_visible = GameMessenger.Get<MessageDistanceToEnemyVisibilityChanged>().Visible;
-			DistanceLabel.gameObject.SetActive(_visible);
+			OnDistanceToEnemyVisibilityChanged();
 		}
 
 		public void OnDistanceToEnemyVisibilityChanged()
