@@ -90,7 +90,7 @@ namespace Zenmetor.ContractKiller3
 
 		public void OnWhatchVideoTapped()
 		{
-			CheckConnectionAndInvoke(new System.Action(Env.videoAds.Open));
+			CheckConnectionAndInvoke(Env.videoAds.Open);
 		}
 
 		public void OnGetMoreTapped()

@@ -108,7 +108,7 @@ namespace Zenmetor.ContractKiller3
 
         public override System.Action Play
         {
-            get {return new System.Action(this.OnPlayButton);}
+            get {return OnPlayButton;}
         }
 
         public override bool IsCached()

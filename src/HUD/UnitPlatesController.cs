@@ -22,7 +22,7 @@ namespace Zenmetor.ContractKiller3.HUD
 
 		private void Awake()
 		{
-			Transform hudRoot = (NGUITools.FindInParents<UIRoot>(gameObject) as Component).transform;
+			Transform hudRoot = NGUITools.FindInParents<UIRoot>(gameObject).transform;
 			Object platePrefab = Utils.Load(PLATE_PREFAB_PATH);
 			// All MAX_PLATES plates are created up front; a thirty-first visible actor trips the
 			// assertion in AssignPlate.
@@ -67,7 +67,7 @@ namespace Zenmetor.ContractKiller3.HUD
 
 		private void ReleasePlate(DestructibleActor actor)
 		{
-			Assertion.Check(_activePlates.ContainsKey(actor), string.Format("No plate is assigned for this unit!"));
+			Assertion.Check(_activePlates.ContainsKey(actor), "No plate is assigned for this unit!");
 
 			UnitPlate plate = _activePlates[actor];
 			plate.Reset();
