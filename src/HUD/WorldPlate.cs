@@ -59,12 +59,12 @@ namespace Zenmetor.ContractKiller3.HUD
 		protected virtual void LateUpdate()
 		{
 			bool visible;
-			Vector3? screenPosition = GetWorldPosition();
+			Vector3? worldPosition = GetWorldPosition();
 			// A null world position hides the plate without moving or rescaling it.
-			if (screenPosition != null)
+			if (worldPosition != null)
 			{
 				float distance;
-				Vector3 menuSpacePos = Utils.TransformCoordFromMainCameraSpace(_hudCamera, screenPosition.Value, out distance, out visible);
+				Vector3 menuSpacePos = Utils.TransformCoordFromMainCameraSpace(_hudCamera, worldPosition.Value, out distance, out visible);
 				float fov = GameplayController.PlayerController.PlayerCameraController.Camera.fieldOfView;
 				transform.position = menuSpacePos;
 				float scale = GetScale(distance, fov);
